@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace NetEngine
+{
+	internal class JsonParser
+	{
+		//转字符串函数
+		public static string ToString(object obj)
+		{
+			return Newtonsoft.Json.JsonConvert.SerializeObject(obj);
+		}
+		//转T类型对象函数
+		public static T ToObject<T>(string str)
+		{
+			T t = default(T);
+
+			try {
+				return CheckResult<T>(str);
+			} catch (System.Exception ex) {
+				Debug.LogError ("Json To Object Err: " + ex.Message);
+				Debug.LogError ("Json To Object Err: " + ex.StackTrace);
+			} 
+
+			return t;
+		}
+
+		private static T CheckResult<T>(string str)
+		{
+			T t = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(str);
+			return t;
+		}
+	}
+
+}

@@ -1,0 +1,9 @@
+namespace NetEngine
+{
+	public class Req
+	{
+		public Req ()
+		{
+		}
+	}
+}

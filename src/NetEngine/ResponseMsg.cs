@@ -1,0 +1,8 @@
+namespace NetEngine
+{
+	public class ResponseMsg
+	{
+		public respHeader header;
+		public string body;
+	}
+}

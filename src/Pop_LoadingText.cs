@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Pop_LoadingText : MonoBehaviour {
+    public Text label = null;
+	// Use this for initialization
+	void Start () {
+    
+	}
+	
+	public void ShowLoading( )
+    {
+    }
+
+    public void HideLoading()
+    {
+    }
+
+    public void SetLoadingLabel( string text )
+    {
+        label.text = text;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Pickup type using only the base Prop behaviour.
+/// </summary>
+public class Star : Prop
+{
+
+}
