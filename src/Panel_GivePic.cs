@@ -34,7 +34,7 @@ public class Panel_GivePic: MonoBehaviour {
     }
     void OnGetFriendListSuccess(string s)
     {
-        d_friend = JsonParser.ToObject<DataFriend[]>(s);
+        d_friend = JsonParser.ToObject<DataFriendList>(s).arrayData;
         InitFriendData(d_friend);
         scrollRect_panel.gameObject.SetActive(true);
     }

@@ -80,7 +80,7 @@ namespace NetEngine
 			gameNewList.Add (nr);
 		}
 
-		public void Heart(DelegateHeartDataSuccessCallBack onSuccess, DelegateHeartDataFailCallBack onFail) {
+		public void Heart(DelegateHeartDataSuccessCallBack onSuccess, DelegateHeartDataFailCallBack onFail = null) {
 			Req_Heart rf = new Req_Heart ();
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("msg/heartbeat", msg, false, null, null, onSuccess, onFail);
@@ -94,7 +94,7 @@ namespace NetEngine
 			StartGameWWW ("role/findByUserId", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void RoleRegistry(string _userId, string _nickname, string _face,DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void RoleRegistry(string _userId, string _nickname, string _face,DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_RoleRegistry rf = new Req_RoleRegistry ();
 			rf.userId = _userId;
 			rf.nickname = _nickname;
@@ -104,7 +104,7 @@ namespace NetEngine
 			StartGameWWW ("role/registry", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void UpdatePlayerInfo(PlayerInfo _info, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void UpdatePlayerInfo(PlayerInfo _info, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_RoleUpdate rf = new Req_RoleUpdate ();
 			rf.nickname = _info.nickname;
 			rf.face = _info.face;
@@ -116,7 +116,7 @@ namespace NetEngine
 			StartGameWWW ("role/update", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void RoleUploadKVChip(string[] _keys, object[] _values, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void RoleUploadKVChip(string[] _keys, object[] _values, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_RoleUpdateKVChip rf = new Req_RoleUpdateKVChip ();
 			rf.keys = _keys;
 			rf.values = _values;
@@ -126,14 +126,14 @@ namespace NetEngine
 		}
 
 
-		public void FriendList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("friend/list", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendApplyList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendApplyList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
@@ -150,7 +150,7 @@ namespace NetEngine
 			StartGameWWW ("friend/agreedApply", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendApply(string _code, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendApply(string _code, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_FriendApply rf = new Req_FriendApply ();
 
 			rf.code = _code;
@@ -159,21 +159,21 @@ namespace NetEngine
 			StartGameWWW ("friend/apply", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendRecommendList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendRecommendList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("friend/recommendList", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendRecommendRefresh(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendRecommendRefresh(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("friend/recommendRefresh", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendRecommendApplyBatch(string[] _codes, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendRecommendApplyBatch(string[] _codes, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_RecommendApplyBatch rf = new Req_RecommendApplyBatch ();
 
 			rf.codes = _codes;
@@ -191,21 +191,21 @@ namespace NetEngine
 			StartGameWWW ("friend/giveEnergy", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void FriendGiveEnergyBatch(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void FriendGiveEnergyBatch(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("friend/giveEnergyBatch", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void EnemyList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void EnemyList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("enemy/enemyList", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void AddEnemy(long _enemyUid, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void AddEnemy(long _enemyUid, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_AddEnemy rf = new Req_AddEnemy ();
 
 			rf.enemyUid = _enemyUid;
@@ -242,7 +242,7 @@ namespace NetEngine
 			StartGameWWW ("friend/rank", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void MailList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void MailList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
@@ -258,7 +258,7 @@ namespace NetEngine
 			StartGameWWW ("mail/read", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void MailGetAttachment(long _mid, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void MailGetAttachment(long _mid, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_MailRead rf = new Req_MailRead ();
 
 			rf.mid = _mid;
@@ -267,7 +267,7 @@ namespace NetEngine
 			StartGameWWW ("mail/getAttachment", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void MailDelete(long[] _mids, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void MailDelete(long[] _mids, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_MailDelete rf = new Req_MailDelete ();
 
 			rf.mids = _mids;
@@ -276,7 +276,7 @@ namespace NetEngine
 			StartGameWWW ("mail/del", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void AddMarqueeMessage(string _msg, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void AddMarqueeMessage(string _msg, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_AddMarqueeMessage rf = new Req_AddMarqueeMessage ();
 
 			rf.content = _msg;
@@ -295,14 +295,14 @@ namespace NetEngine
 			StartGameWWW ("msg/sendMessage", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void ActivityList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void ActivityList(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);
 			StartGameWWW ("activity/list", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void ActivityInfo(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void ActivityInfo(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_ActivityInfo rf = new Req_ActivityInfo ();
 
 			rf.activityId = _activityId;
@@ -357,7 +357,7 @@ namespace NetEngine
 			StartGameWWW ("activity/puzzleGive", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void ActivityAward(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void ActivityAward(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_ActivityAward rf = new Req_ActivityAward ();
 
 			rf.activityId = _activityId;
@@ -366,7 +366,7 @@ namespace NetEngine
 			StartGameWWW ("activity/award", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void RandPic(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void RandPic(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_RandPic rf = new Req_RandPic ();
 
 			rf.activityId = _activityId;
@@ -375,7 +375,7 @@ namespace NetEngine
 			StartGameWWW ("activity/randPic", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void ActivityTopGradingRankList(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void ActivityTopGradingRankList(int _activityId, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_ActivityInfo rf = new Req_ActivityInfo ();
 
 			rf.activityId = _activityId;
@@ -384,7 +384,7 @@ namespace NetEngine
 			StartGameWWW ("topGrading/rankList", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void ActivityTopGradingUploadPoint(int _activityId, int _point, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void ActivityTopGradingUploadPoint(int _activityId, int _point, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_ActivityUploadPoint rf = new Req_ActivityUploadPoint ();
 
 			rf.activityId = _activityId;
@@ -423,7 +423,7 @@ namespace NetEngine
 			StartGameWWW ("targetComplete/getAward", msg, true, onSuccess, onFail, null, null);
 		}
 
-		public void Match(int _count, long _matchValue, int _floatPercent, bool _isIncludeMyself, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void Match(int _count, long _matchValue, int _floatPercent, bool _isIncludeMyself, DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req_Match rf = new Req_Match ();
 
 			rf.count = _count;
@@ -436,7 +436,7 @@ namespace NetEngine
 		}
 
 
-		public void MatchAwardInfo(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail) {
+		public void MatchAwardInfo(DelegateGameDataSuccessCallBack onSuccess, DelegateGameDataFailCallBack onFail = null) {
 			Req rf = new Req ();
 
 			RequestGameMsg msg = new RequestGameMsg(rf);

@@ -38,7 +38,7 @@ namespace gungame
             return 0;
         }
 
-        public void AddCurrency(CurrencyID id, int count, Action callback)
+        public void AddCurrency(CurrencyID id, int count, Action callback = null)
         {
             onCalculateCurrencyCallback = callback;
             switch (id)

@@ -123,7 +123,7 @@ namespace gungame
                     }
                     else
                     {
-                        MyGame.uiManager.ShowMessage(StrData.GetStr(currencyID == CurrencyID.Coin ? STR.INSUFFICIENT_GOLD : STR.INSUFFICIENT_GEM));
+                        MyGame.uiManager.ShowMessage(StrData.GetStr(currencyID == CurrencyID.Coin ? STR.INSUFFICIENT_GOLD : STR.INSUFFICIENT_DIAMOND));
                     }
                     break;
                 case CurrencyID.Video:

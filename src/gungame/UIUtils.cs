@@ -3,17 +3,14 @@ using UnityEngine;
 
 namespace gungame
 {
-	public class UIUtils
+	public static class UIUtils
 	{
-		public UIUtils ()
-		{
-		}
 
 		/// <summary>
 		/// name is a path relative to obj, such as "Countdown/FG". A missing child gives default
 		/// (null) instead of throwing.
 		/// </summary>
-		public static T getComponent<T>(GameObject obj, string name)
+		public static T getComponent<T>(this GameObject obj, string name)
 		{
 			Transform t = obj.transform.Find (name);
 			if (t != null) {
@@ -22,7 +19,7 @@ namespace gungame
 			return default(T);
 		}
 		
-		public static GameObject getGameObject(GameObject obj, string name)
+		public static GameObject getGameObject(this GameObject obj, string name)
 		{
 			Transform t = obj.transform.Find (name);
 			if (t != null) {
@@ -35,7 +32,7 @@ namespace gungame
 		/// <summary>
 		/// The child must exist. Init always runs, and InitValue runs only when data is not null.
 		/// </summary>
-		public static T addComponent<T>( GameObject obj, string name, object data) where T : IScreen
+		public static T addComponent<T>(this GameObject obj, string name, object data = null) where T : IScreen
 		{
 			GameObject item=getGameObject(obj,name);
 			T comp=item.AddComponent<T>();
