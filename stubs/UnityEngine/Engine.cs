@@ -33,6 +33,9 @@ namespace UnityEngine
             return new GameObject(name, true, false);
         }
 
+        /// <summary>The live root objects of the scene, in the order they were made.</summary>
+        public static GameObject[] SceneRoots() { return roots.Where(r => !r.destroyed).ToArray(); }
+
         /// <summary>Presses the mouse for the next frame.</summary>
         public static void PressMouse() { mousePending = true; }
 
@@ -145,6 +148,7 @@ namespace UnityEngine
         internal static void Activate(GameObject go)
         {
             if (!go.activeInHierarchy) return;
+            go.everActive = true;
             foreach (Behaviour b in go.components.OfType<Behaviour>().ToArray()) Wake(b);
             foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
         }
@@ -225,6 +229,7 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, src.blank, false);
             go.activeSelfValue = src.activeSelfValue;
+            go.everActive = false;
             go.tag = src.tag;
             go.layer = src.layer;
             map[src] = go;

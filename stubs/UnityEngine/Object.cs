@@ -86,6 +86,7 @@ namespace UnityEngine
         internal bool blank;
         internal bool asset;
         internal bool keep;
+        internal bool everActive;
         public string tag = "Untagged";
         public int layer;
 
@@ -96,6 +97,7 @@ namespace UnityEngine
             this.name = name;
             this.blank = blank;
             this.asset = asset;
+            everActive = !asset;
             components.Add(new RectTransform { gameObjectValue = this });
             if (!asset) Engine.roots.Add(this);
         }
@@ -136,7 +138,12 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             if (blank && !type.IsAbstract && !type.IsInterface && typeof(Component).IsAssignableFrom(type))
-                return AddComponent(type);
+            {
+                // Scene or prefab content: a component found there was already awake if its object has been active.
+                Component c = AddComponent(type);
+                if (everActive && !activeInHierarchy && c is Behaviour b) Engine.Wake(b);
+                return c;
+            }
             return null;
         }
 
