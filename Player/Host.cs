@@ -151,7 +151,10 @@ namespace Player
             return output;
         }
 
-        /// <summary>The active object at PATH (root name, then child names), without making any.</summary>
+        /// <summary>
+        /// The active object at PATH (root name, then child names; NAME[n] is the n-th active
+        /// child of that name, from 0), without making any.
+        /// </summary>
         public static GameObject Find(string path)
         {
             string[] names = path.Split('/');
@@ -161,9 +164,13 @@ namespace Player
                 Transform t = root.transform;
                 for (int i = 1; i < names.Length && t != null; i++)
                 {
+                    string name = names[i];
+                    int skip = 0, open = name.LastIndexOf('[');
+                    if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out skip))
+                        name = name.Substring(0, open);
                     Transform next = null;
                     for (int c = 0; c < t.childCount && next == null; c++)
-                        if (t.GetChild(c).name == names[i] && t.GetChild(c).gameObject.activeInHierarchy) next = t.GetChild(c);
+                        if (t.GetChild(c).name == name && t.GetChild(c).gameObject.activeInHierarchy && skip-- == 0) next = t.GetChild(c);
                     t = next;
                 }
                 if (t != null) return t.gameObject;

@@ -47,8 +47,8 @@ namespace UnityEngine
             Time.unscaledDeltaTime = step;
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
-            List<Behaviour> live = LiveObjects().Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Behaviour>()).ToList();
+            List<Component> all = LiveObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+            List<Behaviour> live = all.OfType<Behaviour>().ToList();
             foreach (Behaviour b in live)
                 if (b.enabled && b.awoken && !b.started && !b.destroyed && b.gameObject.activeInHierarchy)
                 {
@@ -57,7 +57,7 @@ namespace UnityEngine
                 }
             foreach (Behaviour b in live)
                 if (b.enabled && b.started && !b.destroyed && b.gameObject.activeInHierarchy) Call(b, "Update");
-            foreach (Rigidbody body in live.OfType<Rigidbody>()) body.Simulate(Time.deltaTime);
+            foreach (Rigidbody body in all.OfType<Rigidbody>()) if (!body.destroyed) body.Simulate(Time.deltaTime);
             foreach (Invocation inv in invokes.ToArray())
             {
                 if (inv.owner == null) { invokes.Remove(inv); continue; }
