@@ -77,6 +77,7 @@ namespace Player
                 roots.Add(root);
             }
             foreach (GameObject root in roots) root.SetActive(true);
+            if (Main.instance != null) Main.instance.panel_pay._ip = Config.loginURL + "payService/trade/";
         }
 
         /// <summary>Turns on GameDebug's switches by name, as the scene's inspector would.</summary>

@@ -15,7 +15,7 @@ public class Panel_Pay : MonoBehaviour {
     private int mch_app_id = 7;
     private int alipayAccount = 8;
 
-    private string _ip = "http://203.0.113.10/payService/trade/";
+    public string _ip = "http://203.0.113.10/payService/trade/";
     private int uid;
     private string out_trade_no;
     private string refund_trade_no;

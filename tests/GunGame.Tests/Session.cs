@@ -32,6 +32,13 @@ namespace GunGame.Tests
             return Host.Show();
         }
 
+        /// <summary>The text of the newest warning popup on the screen.</summary>
+        public static string LastWarning(string screen)
+        {
+            const string Warning = "Canvas/Obj_Warning(Clone)/Panel_Pop_Warning(Clone)/text_warning: ";
+            return screen.Split('\n').Last(l => l.StartsWith(Warning)).Substring(Warning.Length);
+        }
+
         public void Dispose() { Host.Dispose(); }
     }
 }
