@@ -101,13 +101,16 @@ namespace Player
             return count;
         }
 
-        /// <summary>Runs frames until the web requests started are answered (at least a few frames).</summary>
+        /// <summary>
+        /// Runs frames until the web requests started are answered and the loading overlay is gone
+        /// (at least a few frames, at most 30 seconds).
+        /// </summary>
         public void Settle()
         {
             for (int frame = 0, quiet = 0; quiet < 3 && frame < 900; frame++)
             {
                 Engine.RunFrame(FRAME);
-                quiet = PendingRequests() == 0 ? quiet + 1 : 0;
+                quiet = PendingRequests() == 0 && !LoadingManager.NoHide ? quiet + 1 : 0;
             }
         }
 

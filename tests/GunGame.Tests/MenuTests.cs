@@ -92,5 +92,24 @@ namespace GunGame.Tests
                 Assert.Equal(0, order.refunded);
             }
         }
+
+        [Fact]
+        public void APaidOrderStopsThePollsAndIsRefundedOnce()
+        {
+            using (Session s = new Session("Main"))
+            {
+                s.Do("send Main/panel_login OnClick_Pay", "send Main/panel_pay OnClick_Pay");
+                GameServer.Order order = s.Server.orders.Values.Single();
+                s.Host.Server.MarkPaid(s.Server.orders.Keys.Single());
+                Assert.Equal("支付成功！", Session.LastWarning(s.Do("wait 3")));
+                Assert.Equal("PAID", order.state);
+                s.Do("wait 30");
+                Assert.Equal("PAID", order.state);
+
+                Assert.StartsWith("退款成功！退款单号：T", Session.LastWarning(s.Do("send Main/panel_pay OnClick_Refund")));
+                Assert.Equal(1, order.refunded);
+                Assert.StartsWith("{\"status\":1,", Session.LastWarning(s.Do("send Main/panel_pay OnClick_Refund")));
+            }
+        }
     }
 }

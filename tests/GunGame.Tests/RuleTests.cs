@@ -51,6 +51,19 @@ namespace GunGame.Tests
         }
 
         [Fact]
+        public void AnUnreachableServerIsTriedThreeTimesThenTheLoadingOverlayGoes()
+        {
+            string data = System.IO.Directory.CreateTempSubdirectory("gungame-test").FullName;
+            float start = UnityEngine.Time.time;
+            using (Player.Host host = new Player.Host("Game", "http://127.0.0.1:9/", data))
+            {
+                Assert.InRange(UnityEngine.Time.time - start, 18, 20);
+                Assert.DoesNotContain("Popup_Register", Player.Host.Show());
+                Assert.Throws<ArgumentException>(() => Player.Host.Find("Canvas/Obj_Loading(Clone)/pop_loading"));
+            }
+        }
+
+        [Fact]
         public void SecondsShowAsMinutesAndPaddedSeconds()
         {
             Assert.Equal("1:05", ToolFunc.ConvertInt2Time(65));
