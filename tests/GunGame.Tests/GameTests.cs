@@ -101,7 +101,8 @@ namespace GunGame.Tests
         {
             using (Session s = StartTests.Registered())
             {
-                string screen = s.Do("click " + Main + "Down/Button_Play", "wait 1");
+                string screen = s.Do("click " + Main + "Down/Button_Play", "wait 5");
+                Assert.DoesNotContain("Popup_Finish", screen);
                 Assert.Contains("Canvas/Panel_Game/Text_Score: 0", screen);
                 Assert.Contains("Item_Ammo/Text_Value: <color=#00FF00FF>7</color><color=#FFFFFFFF>/7</color>", screen);
                 Assert.Contains("Canvas/Panel_Game/Button_Guide/Text: Tap to shoot", screen);

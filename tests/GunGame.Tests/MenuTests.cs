@@ -67,6 +67,9 @@ namespace GunGame.Tests
                 Assert.Contains(Warning + "上传跑马灯成功！", s.Do("send Main/panel_menu/panel_message OnClick_ShowMsg"));
                 Assert.Equal(new[] { "跑马灯0" }, s.Server.marquee);
                 Assert.Contains("Main/panel_menu/panel_message/text_message: 跑马灯0\n", s.Do("wait 3"));
+
+                s.Server.inTime[s.Me.uid] = new System.Collections.Generic.Queue<string>(new[] { "你好" });
+                Assert.Equal("你好", Session.LastWarning(s.Do("wait 3")));
             }
         }
 

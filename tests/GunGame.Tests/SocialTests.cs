@@ -55,6 +55,10 @@ namespace GunGame.Tests
                 Assert.Contains(s.Server.applies[10005], a => (long)a["fromUid"] == s.Me.uid);
                 Assert.Equal("no player with code NOPE", Session.LastWarning(s.Do("type Main/panel_friendAdd/input_code NOPE", "send Main/panel_friendAdd OnClick_AddFriend")));
 
+                long one = s.Server.recommend[s.Me.uid][0];
+                Assert.Equal("申请成功！", Session.LastWarning(s.Do("send " + Adds + "0 OnClick_Apply")));
+                Assert.Equal("Ann向你发送好友申请！", s.Server.inTime[one].Single());
+
                 s.Do("send Main/panel_friendAdd OnClick_AddAll");
                 foreach (long uid in s.Server.recommend[s.Me.uid])
                     Assert.Contains(s.Server.applies[uid], a => (long)a["fromUid"] == s.Me.uid);
