@@ -14,6 +14,8 @@ namespace GunGame.Tests
 
         public Session(string scene, string data = null, params string[] debug)
         {
+            // The screens are checked in English, whatever the machine's language.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             Data = data ?? Directory.CreateTempSubdirectory("gungame-test").FullName;
             Host = new Host(scene, null, Data, debug);
         }
