@@ -152,10 +152,7 @@ namespace GameServer
             };
             paths["topGrading/uploadPoint"] = (uid, req) =>
             {
-                List<RankEntry> board = TopBoard((int)req["activityId"]);
-                RankEntry mine = board.FirstOrDefault(e => e.uid == uid);
-                if (mine == null) board.Add(mine = new RankEntry { uid = uid });
-                mine.point = (int)req["point"];
+                SetPoint(TopBoard((int)req["activityId"]), uid, (int)req["point"]);
                 return null;
             };
             paths["match/match"] = (uid, req) =>

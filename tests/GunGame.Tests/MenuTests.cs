@@ -9,7 +9,6 @@ namespace GunGame.Tests
     {
         const string Info = "Main/panel_menu/panel_playerInfo";
         const string Image = "Main/panel_menu/panel_activityImage";
-        const string Warning = "Canvas/Obj_Warning(Clone)/Panel_Pop_Warning(Clone)/text_warning: ";
 
         internal static Session Created(string name = "Ann")
         {
@@ -64,7 +63,7 @@ namespace GunGame.Tests
         {
             using (Session s = Created())
             {
-                Assert.Contains(Warning + "上传跑马灯成功！", s.Do("send Main/panel_menu/panel_message OnClick_ShowMsg"));
+                Assert.Equal("上传跑马灯成功！", Session.LastWarning(s.Do("send Main/panel_menu/panel_message OnClick_ShowMsg")));
                 Assert.Equal(new[] { "跑马灯0" }, s.Server.marquee);
                 Assert.Contains("Main/panel_menu/panel_message/text_message: 跑马灯0\n", s.Do("wait 3"));
 
