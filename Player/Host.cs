@@ -20,14 +20,15 @@ namespace Player
         public readonly GameServer.Server Server;
 
         /// <summary>Starts the server stand-in unless a server URL is given, then loads the scene.</summary>
-        public Host(string scene, string serverUrl = null, string dataDir = null, IEnumerable<string> debug = null)
+        public Host(string scene, string serverUrl = null, string dataDir = null, IEnumerable<string> debug = null, string testAccount = null)
         {
+            if (scene != "Game" && scene != "Main") throw new ArgumentException("no scene " + scene + " (Game or Main)");
             Application.persistentDataPath = dataDir ?? Path.Combine(Path.GetTempPath(), "GunGame");
             if (serverUrl == null) Server = new GameServer.Server(0, Path.Combine(Application.persistentDataPath, "server-state.json"));
             Config.loginURL = serverUrl ?? Server.BaseUrl;
             Engine.UnloadScene();
             Time.timeScale = 1;
-            Load(scene, debug ?? new string[0]);
+            Load(scene, debug ?? new string[0], testAccount);
             Settle();
         }
 
@@ -51,9 +52,8 @@ namespace Player
             typeof(GameDebug), typeof(NetEngineManager), typeof(DateTimeUtils), typeof(DownManager), typeof(MyGame), typeof(Main),
         };
 
-        void Load(string scene, IEnumerable<string> debug)
+        void Load(string scene, IEnumerable<string> debug, string testAccount)
         {
-            if (scene != "Game" && scene != "Main") throw new ArgumentException("no scene " + scene + " (Game or Main)");
             GameObject canvas = Engine.CreateSceneRoot("Canvas");
             canvas.tag = "_UICanvas";
             canvas.AddComponent<Canvas>();
@@ -70,6 +70,7 @@ namespace Player
                 if (type == typeof(GameSound)) for (int i = 0; i < 4; i++) root.AddComponent<AudioSource>();
                 if (type == typeof(BGMManager)) root.AddComponent<AudioSource>();
                 if (component is GameDebug gameDebug) SetSwitches(gameDebug, debug);
+                if (component is NetEngineManager netEngine) netEngine.testAccount = testAccount;
                 if (component is PropManager props)
                     foreach (string group in new[] { "AGroup", "BGroup", "CGroup", "DGroup", "EGroup" })
                         typeof(PropManager).GetField(group).SetValue(props,

@@ -28,6 +28,7 @@ public class Pfb_MatchAward_Item : MonoBehaviour {
         text_energy.text = "" + matchAward.awardInfo.energy;
         if (matchAward.awardInfo.awardItems.Length > 0)
         {
+            text_items.text = "";
             for (int i = 0; i < matchAward.awardInfo.awardItems.Length; i++)
             {
                 text_items.text = text_items.text + "" + matchAward.awardInfo.awardItems[i].itemId + ":" + matchAward.awardInfo.awardItems[i].itemNum + "|";

@@ -117,6 +117,7 @@ namespace GunGame.Tests
                 screen = s.Do("send " + End + "/pfb_matchAward OnClick_Get");
                 Assert.Equal(50, (int)s.Me.userData["money"]);
                 Assert.Contains(End + "/pfb_matchAward/text_gradingName: 白银\n", screen);
+                Assert.Contains(End + "/pfb_matchAward/text_items: 1:2|\n", screen);
                 s.Do("send " + End + "/pfb_matchAward OnClick_Get");
                 Assert.Equal(150, (int)s.Me.userData["money"]);
                 Assert.Equal(new[] { "青铜", "白银" }, s.Server.ladderClaimed[s.Me.uid]);

@@ -12,12 +12,12 @@ namespace GunGame.Tests
         public readonly Host Host;
         public readonly string Data;
 
-        public Session(string scene, string data = null, params string[] debug)
+        public Session(string scene, string data = null, string[] debug = null, string testAccount = null)
         {
             // The screens are checked in English, whatever the machine's language.
             System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             Data = data ?? Directory.CreateTempSubdirectory("gungame-test").FullName;
-            Host = new Host(scene, null, Data, debug);
+            Host = new Host(scene, null, Data, debug, testAccount);
         }
 
         public State Server { get { return Host.Server.State; } }

@@ -12,7 +12,7 @@ namespace GunGame.Tests
 
         internal static Session Registered(string name = "Tester", string data = null, params string[] debug)
         {
-            Session s = new Session("Game", data, debug);
+            Session s = new Session("Game", data, debug, "Second");
             s.Do("toggle " + Register + "Toggle on", "type " + Register + "InputField " + name, "click " + Register + "Button_Accept");
             return s;
         }
@@ -59,12 +59,19 @@ namespace GunGame.Tests
         }
 
         [Fact]
-        public void G7_MoreCurrenciesShowsAddCoinWhichAddsTenThousand()
+        public void G7_MoreCurrenciesShowsAddCoinAndTestAccountRegistersASecondPlayerOnTheDevice()
         {
+            string data;
             using (Session s = Registered())
-                Assert.Throws<ArgumentException>(() => s.Do("click Canvas/Panel_Main/Main/Button_AddCoin"));
-            using (Session s = Registered("Rich", null, "MORE_CURRENCIES"))
             {
+                data = s.Data;
+                Assert.Equal(UnityEngine.SystemInfo.deviceUniqueIdentifier, s.Me.userId);
+                Assert.Throws<ArgumentException>(() => s.Do("click Canvas/Panel_Main/Main/Button_AddCoin"));
+            }
+            using (Session s = Registered("Rich", data, "MORE_CURRENCIES", "TEST_ACCOUNT"))
+            {
+                Assert.Equal(UnityEngine.SystemInfo.deviceUniqueIdentifier + "Second", s.Me.userId);
+                Assert.Equal("Rich", s.Me.nickname);
                 Assert.Contains(TopBar + "Coin/Text_Number: 10000", s.Do("click Canvas/Panel_Main/Main/Button_AddCoin"));
                 Assert.Equal(10000, (int)s.Me.userData["money"]);
             }
