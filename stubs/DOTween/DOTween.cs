@@ -53,7 +53,7 @@ namespace DG.Tweening
         internal Func<float> getter;
         internal Action<float> setter;
         internal Func<bool> alive;
-        internal float from, to, duration;
+        internal float to, duration;
         float loopStart;
         bool fromTaken;
         internal override float Duration { get { return duration; } }
@@ -62,9 +62,8 @@ namespace DG.Tweening
         {
             if (!alive()) { killed = true; return; }
             if (!fromTaken) { loopStart = getter(); fromTaken = true; }
-            from = loopStart;
             float k = duration <= 0 ? 1 : time / duration;
-            setter(from + (to - from) * k);
+            setter(loopStart + (to - loopStart) * k);
         }
     }
 

@@ -169,13 +169,14 @@ namespace GameServer
             paths["ladder/awardInfo"] = (uid, req) =>
             {
                 List<string> claimed = Get(State.ladderClaimed, uid);
-                JObject best = Reached(Players[uid].matchValue).LastOrDefault();
+                List<JObject> reached = Reached(Players[uid].matchValue).ToList();
+                JObject best = reached.LastOrDefault();
                 return new
                 {
                     seasonName = (string)State.season["seasonName"],
                     maxGradingName = best == null ? null : (string)best["gradingName"],
                     maxGradingPoint = best == null ? 0 : (int)best["point"],
-                    roleGradingsAwards = Reached(Players[uid].matchValue).Select(g => new
+                    roleGradingsAwards = reached.Select(g => new
                     {
                         gradingName = (string)g["gradingName"], isGetAward = claimed.Contains((string)g["gradingName"]), awardInfo = g["award"]
                     }).ToArray()

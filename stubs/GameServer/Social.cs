@@ -23,6 +23,8 @@ namespace GameServer
 
         static string Today() { return DateTime.Now.ToString("yyyy-MM-dd"); }
 
+        static string Stamp() { return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"); }
+
         List<long> Friends(long uid) { return Get(State.friends, uid); }
 
         int GiveStatus(long from, long to)
@@ -45,7 +47,7 @@ namespace GameServer
             if (Friends(uid).Contains(target.uid)) return 1;
             List<JObject> applies = Get(State.applies, target.uid);
             if (!applies.Any(a => (long)a["fromUid"] == uid))
-                applies.Add(new JObject { ["fromUid"] = uid, ["date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+                applies.Add(new JObject { ["fromUid"] = uid, ["date"] = Stamp() });
             return 0;
         }
 
@@ -84,10 +86,10 @@ namespace GameServer
         void Welcome(Player p)
         {
             JObject welcome = State.welcome;
-            Get(State.applies, p.uid).Add(new JObject { ["fromUid"] = welcome["applyFrom"], ["date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") });
+            Apply((long)welcome["applyFrom"], p);
             Mail mail = welcome["mail"].ToObject<Mail>();
             mail.mid = State.nextMid++;
-            mail.createtime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            mail.createtime = Stamp();
             Get(State.mails, p.uid).Insert(0, mail);
         }
 
