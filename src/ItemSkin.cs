@@ -61,12 +61,17 @@ public class ItemSkin : IScreen
         });
 
         buttonBuy.onClick.AddListener(delegate () {
-            MyGame.soundManager.playButtonDefault();
-            // Selecting before buying makes the bought skin the chosen one; setting isOn also
-            // fires the toggle handler, so the select callback and the button sound can run twice
-            // on one tap.
-            Select();
-            OnSelect();
+            // Selecting before buying makes the bought skin the chosen one; on a cell not yet
+            // selected, setting isOn fires the toggle handler, which plays the sound and selects.
+            if (toggle.isOn)
+            {
+                MyGame.soundManager.playButtonDefault();
+                OnSelect();
+            }
+            else
+            {
+                Select();
+            }
             // BuySuccess runs only when the purchase goes through; a failed buy leaves the cell
             // selected but still locked.
             MyGame.skin.Buy(id, index, BuySuccess);

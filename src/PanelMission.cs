@@ -179,14 +179,18 @@ public class PanelMission : IScreen
 
     void GetMissioin(ActivityID id)
     {
-        MyGame.activity.GetMissions(id, OnGetMissionsSuccess);
+        MyGame.activity.GetMissions(id, delegate(DataActivityMission[] missions)
+        {
+            OnGetMissionsSuccess(id, missions);
+        });
     }
 
-    void OnGetMissionsSuccess(DataActivityMission[] missions)
+    void OnGetMissionsSuccess(ActivityID id, DataActivityMission[] missions)
     {
-        // Uses currentID at reply time; if the tab changed before the reply, the rows are tagged
-        // with the newer tab.
-        Createtems(currentID, missions);
+        // A reply for a tab that is no longer selected is dropped, so only the current tab's rows
+        // are listed.
+        if (id == currentID)
+            Createtems(currentID, missions);
     }
 
     #endregion

@@ -127,15 +127,15 @@ public class PanelRanking : IScreen
         }
 
         // The own row is built only when itemRankingMine is null; that field is never set here, so
-        // this branch always runs.
+        // the row is built whenever the player's entry is known.
         if (itemRankingMine != null)
         {
             Destroy(itemRankingMine.gameObject);
         }
-        else
+        else if (dataRankMine != null)
         {
-            // dataRankMine keeps its last value when the reply lacks the player, and is null on
-            // the first fetch, which would break CreatePlayerItem.
+            // dataRankMine keeps its last value when the reply lacks the player; on a first fetch
+            // without the player no own row is built.
             CreatePlayerItem("Item_Ranking_Mine", dataRankMine, myItemRoot);
         }
     }

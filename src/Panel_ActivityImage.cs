@@ -107,6 +107,7 @@ public class Panel_ActivityImage : MonoBehaviour
             yield return 0;
         }
         Texture2D newTexture = www.texture;
+        www.Dispose();
         sprite_downImg[index] = Sprite.Create(newTexture, new Rect(0, 0, newTexture.width, newTexture.height), Vector2.zero);
         isDown[index] = true;
 

@@ -107,10 +107,9 @@ public class Panel_ActivityMission : MonoBehaviour
 
     public void OnClick_UploadPoint()
     {
-        if (input_point.text != null && input_point.text != string.Empty)
+        int point;
+        if (input_point.text != null && input_point.text != string.Empty && int.TryParse(input_point.text, out point))
         {
-            // int.Parse throws on any text that is not an integer.
-            int point = int.Parse(input_point.text);
             GameInfoManager.instance.getActivityInfo(activityId).point = point;
             Messager.Instance.ActivityTargetCompleteUploadPoint(activityId, point, new DelegateGameDataSuccessCallBack(OnUploadPointSuccess), null);
         }

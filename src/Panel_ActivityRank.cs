@@ -105,9 +105,9 @@ public class Panel_ActivityRank : MonoBehaviour {
 
     public void OnClick_UploadPoint()
     {
-        if (input_point.text != null && input_point.text != string.Empty)
+        int point;
+        if (input_point.text != null && input_point.text != string.Empty && int.TryParse(input_point.text, out point))
         {
-            int point = int.Parse(input_point.text);
             GameInfoManager.instance.getActivityInfo(activityId).point = point;
             Messager.Instance.ActivityTopGradingUploadPoint(activityId,point,OnUploadPointSuccess);
         }

@@ -67,9 +67,10 @@ public class Panel_Enemy : MonoBehaviour {
     }
     public void OnClick_AddEnemy()
     {
-        if (input_enemyUid.text != null && input_enemyUid.text != string.Empty)
+        long enemyUid;
+        if (input_enemyUid.text != null && input_enemyUid.text != string.Empty && long.TryParse(input_enemyUid.text, out enemyUid))
         {
-            Messager.Instance.AddEnemy(int.Parse(input_enemyUid.text), OnAddEnemySuccess);
+            Messager.Instance.AddEnemy(enemyUid, OnAddEnemySuccess);
         }
         else
         {

@@ -88,6 +88,7 @@ public class Panel_FriendAdd: MonoBehaviour {
     }
     public void OnClick_AddAll()
     {
+        if (d_friend == null) return;
         string[] uids = new string[d_friend.Length];
         for (int i = 0; i < uids.Length; i++)
         {

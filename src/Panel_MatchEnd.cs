@@ -70,10 +70,11 @@ public class Panel_MatchEnd : MonoBehaviour {
 
     public void OnClick_Update()
     {
+        int score;
         if (input_score.text != null
-            && input_score.text != string.Empty)
+            && input_score.text != string.Empty && int.TryParse(input_score.text, out score))
         {
-            PlayerManager.Instance.SelfInfo.matchValue = int.Parse(input_score.text);
+            PlayerManager.Instance.SelfInfo.matchValue = score;
 
             Messager.Instance.UpdatePlayerInfo(PlayerManager.Instance.SelfInfo, OnSaveSuccess);
         }

@@ -70,8 +70,8 @@ public class Panel_PopUp : MonoBehaviour
             button_yes.enabled = false;
             onYes();
             onYes = null;
-            BtnClose();
         }
+        BtnClose();
     }
     public void OnClick_Close()
     {

@@ -167,9 +167,9 @@ public class Panel_Rank : MonoBehaviour
 
     public void OnClick_UploadRank()
     {
-        if (input_point.text != null && input_point.text != string.Empty)
+        int _point;
+        if (input_point.text != null && input_point.text != string.Empty && int.TryParse(input_point.text, out _point))
         {
-            int _point = int.Parse(input_point.text);
             PlayerManager.Instance.SelfInfo.matchValue = _point;
             Messager.Instance.UploadRank(RANK_POINT_TYPE_0, _point, OnUploadRankSuccess, null);
         }

@@ -5,7 +5,8 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Hold button. onPress fires on press. Unless invokeOnce is set, it fires again every frame once
-/// the hold lasts longer than interval. Pointer up or leaving the button fires onRelease.
+/// the hold lasts longer than interval. Pointer up or leaving the button while held fires
+/// onRelease once.
 /// </summary>
 public class RepeatButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
 {
@@ -73,6 +74,7 @@ public class RepeatButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     public void OnPointerUp(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         hadInvoke = false;
         onRelease.Invoke();
@@ -80,6 +82,7 @@ public class RepeatButton : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 
     public void OnPointerExit(PointerEventData eventData)
     {
+        if (!isPointerDown) return;
         isPointerDown = false;
         hadInvoke = false;
         onRelease.Invoke();

@@ -110,7 +110,13 @@ namespace gungame
 
         void GetMission(ActivityID id)
         {
-            Messager.Instance.ActivityTargetCompleteAwardInfo((int)id, OnGetMissionSuccess, null);
+            // Each reply goes to the callback of its own request, not to the newest one.
+            Action<DataActivityMission[]> callback = onGetMissions;
+            Messager.Instance.ActivityTargetCompleteAwardInfo((int)id, delegate(string s)
+            {
+                onGetMissions = callback;
+                OnGetMissionSuccess(s);
+            }, null);
         }
 
         void OnGetMissionSuccess(string s)

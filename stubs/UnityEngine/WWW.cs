@@ -79,5 +79,8 @@ namespace UnityEngine
                 return t;
             }
         }
+
+        /// <summary>The request is done in the constructor, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 }

@@ -185,6 +185,11 @@ namespace GunGame.Tests
                 Assert.Equal(50, (int)s.Me.userData["money"]);
                 Assert.Equal(new[] { 81 }, s.Server.claimed[s.Me.uid][8]);
                 Assert.Throws<ArgumentException>(() => s.Do("click " + Items + "[0]/Info/Button_Get"));
+
+                // Candy, then Stars before Candy's missions come: only Stars' rows are listed.
+                Player.Host.Find(Tabs + "[2]/Toggle").GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+                screen = s.Do("click " + Tabs + "[3]/Toggle");
+                Assert.Equal(new[] { "Collect 3 stars", "Collect 10 stars", "Collect 20 stars" }, Regex.Matches(screen, @"Item_Mission\(Clone\)/Info/Text_Name: (.+)").Select(m => m.Groups[1].Value));
             }
         }
     }
