@@ -103,15 +103,17 @@ namespace Player
         }
 
         /// <summary>
-        /// Runs frames until the web requests started are answered and the loading overlay is gone
-        /// (at least a few frames, at most 30 seconds).
+        /// Runs frames until the web requests started are answered, the downloads are done and the
+        /// loading overlay is gone (at least a few frames, at most 30 seconds).
         /// </summary>
         public void Settle()
         {
             for (int frame = 0, quiet = 0; quiet < 3 && frame < 900; frame++)
             {
                 Engine.RunFrame(FRAME);
-                quiet = PendingRequests() == 0 && !LoadingManager.NoHide ? quiet + 1 : 0;
+                bool downloading = DownManager.instance != null && Engine.IsRunning(DownManager.instance);
+                if (downloading) System.Threading.Thread.Sleep(1);
+                quiet = PendingRequests() == 0 && !LoadingManager.NoHide && !downloading ? quiet + 1 : 0;
             }
         }
 

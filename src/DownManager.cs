@@ -2,6 +2,7 @@ using System.Net;
 using UnityEngine;
 using System.Collections;
 using System.IO;
+using System.Threading.Tasks;
 
 /// <summary>
 /// 全局下载管理器
@@ -78,10 +79,12 @@ public class DownManager : MonoBehaviour {
         HttpWebRequest requestLength = (HttpWebRequest)HttpWebRequest.Create(_fileUrl);
         requestLength.Method = "HEAD";
         Debug.Log(" " + requestLength.Method);
-        HttpWebResponse res = (HttpWebResponse)requestLength.GetResponse();
-        Debug.Log(" " + res.ContentLength);
+        using (HttpWebResponse res = (HttpWebResponse)requestLength.GetResponse())
+        {
+            Debug.Log(" " + res.ContentLength);
 
-        return res.ContentLength;
+            return res.ContentLength;
+        }
     }
 
     public void StopAll() {
@@ -121,7 +124,13 @@ public class DownManager : MonoBehaviour {
             yield break;
         }
         //读取本地或者网络文件流长度
-        long countLength = GetLength(uri);
+        // Each network call runs as a task that the coroutine waits for, so frames go on meanwhile.
+        Task<long> length = Task.Run(() => GetLength(uri));
+        while (!length.IsCompleted)
+            yield return false;
+        if (DownFail(length))
+            yield break;
+        long countLength = length.Result;
         Debug.Log("需要下载文件大小:" + countLength/1024 + "kb");
         long lStartPos = 0;
 
@@ -152,17 +161,32 @@ public class DownManager : MonoBehaviour {
 
         if (lStartPos > 0)
             request.AddRange((int)lStartPos);
-        WebResponse hwr = request.GetResponse();
+        Task<WebResponse> response = request.GetResponseAsync();
+        while (!response.IsCompleted)
+            yield return false;
+        if (DownFail(response))
+            yield break;
+        WebResponse hwr = response.Result;
         ns = hwr.GetResponseStream();
 
         int len = 8192;
         byte[] nbytes = new byte[len];
         int nReadSize = 0;
-        nReadSize = ns.Read(nbytes, 0, len);
+        Task<int> read = ns.ReadAsync(nbytes, 0, len);
+        while (!read.IsCompleted)
+            yield return false;
+        if (DownFail(read))
+            yield break;
+        nReadSize = read.Result;
         while (nReadSize > 0)
         {
             fs.Write(nbytes, 0, nReadSize);
-            nReadSize = ns.Read(nbytes, 0, len);
+            read = ns.ReadAsync(nbytes, 0, len);
+            while (!read.IsCompleted)
+                yield return false;
+            if (DownFail(read))
+                yield break;
+            nReadSize = read.Result;
             downInfo = "正在下载:" + (fs.Length / 1024) + "kb/" + (countLength / 1024) + "kb " + (int)((double)fs.Length/(double)countLength * 100) + "%";
             f_down = ((float)fs.Length / (float)countLength);
 
@@ -177,6 +201,24 @@ public class DownManager : MonoBehaviour {
         fs.Close();
 
         DownComplete(saveFile);
+    }
+
+    /// <summary>
+    /// A failed network call closes the streams (what was written stays in the .tmp file for the
+    /// next try) and ends the download as the creation error does, with onDownComplete.
+    /// </summary>
+    bool DownFail(Task _task) {
+        if (!_task.IsFaulted)
+        {
+            return false;
+        }
+        Debug.Log("FPointDown " + _task.Exception.InnerException);
+        StopAll();
+        if (onDownComplete != null)
+        {
+            onDownComplete();
+        }
+        return true;
     }
 
     public void DownComplete(string saveFile) {

@@ -36,7 +36,7 @@ public class ModelManager : MonoBehaviour
             {
                 ModelShow modelShow = obj.GetComponent<ModelShow>();
                 modelShow.Init(gun.id);
-                modelShow.ChangeSkin(GetDefaultBodyTexture(gun.id), true);
+                modelShow.ChangeSkin(GetDefaultBodyTexture(gun.id), false);
                 modelShow.Play(ModelShow.AnimationType.Idle);
                 models.Add(gun.id, modelShow);
             }

@@ -63,7 +63,7 @@ public class Panel_CreatePlayer: MonoBehaviour {
     }
     void OnUpdateNewPlayerDataSuccess(string s)
     {
-        Messager.Instance.ActivityList(OnGetActivityListSuccess);
+        Messager.Instance.ActivityList(OnGetActivityListSuccess, delegate(string _s) { Main.instance.GotoMenu(); });
     }
     void OnGetActivityListSuccess(string s)
     {

@@ -34,7 +34,7 @@ public class Panel_Login : MonoBehaviour
     {
         PlayerInfo info = JsonParser.ToObject<PlayerInfo>(s);
         PlayerManager.Instance.SelfInfo = info;
-        Messager.Instance.ActivityList(GetActivityListSuccess);
+        Messager.Instance.ActivityList(GetActivityListSuccess, delegate(string _s) { Main.instance.GotoMenu(); });
     }
     void QuickLoginFail(string s)
     {

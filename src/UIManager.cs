@@ -240,12 +240,12 @@ public class UIManager : MonoBehaviour
 
     private void GetActivityList()
     {
-        Messager.Instance.ActivityList(GetActivityListSuccess, null);
+        Messager.Instance.ActivityList(GetActivityListSuccess, delegate(string s) { MyGame.uiManager.ShowPanel(UIConst.PANEL_MAIN); });
     }
 
     /// <summary>
     /// An empty activity list leaves the previously stored list unchanged; the main panel opens
-    /// either way.
+    /// either way, and also when the request fails.
     /// </summary>
     private void GetActivityListSuccess(string s)
     {

@@ -47,6 +47,7 @@ namespace NetEngine
 				Debug.Log ("data: " + data.Length + " " + postData.Length);
 				this.headers = req.responseHeaders;
 			}
+			req.Dispose ();
 			isDone = true;
 		}
 	}

@@ -35,6 +35,7 @@ namespace NetEngine
 					Messager.Instance.AddGameNet (url, this);
 				} else {
 					LoadingManager.instance.HideLoading ();
+					WarningManager.instance.ShowWarning (WarningManager.WARNING_TYPE_0, net.error);
 				}
 			} else {
 				string dataStr = NetworkFunc.GetDataFromNet (net);

@@ -16,7 +16,7 @@ namespace NetEngine
 			} else {
 				this.uid = 0;
 			}
-			this.time = System.DateTime.Now.Millisecond;
+			this.time = DateTimeUtils.ConvertDataTime_To_Long(System.DateTime.Now);
 			sign = string.Empty;
 		}
 

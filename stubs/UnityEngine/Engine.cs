@@ -36,6 +36,9 @@ namespace UnityEngine
         /// <summary>The live root objects of the scene, in the order they were made.</summary>
         public static GameObject[] SceneRoots() { return roots.Where(r => !r.destroyed).ToArray(); }
 
+        /// <summary>Whether a coroutine that the behaviour started is still running.</summary>
+        public static bool IsRunning(MonoBehaviour owner) { return coroutines.Any(c => c.owner == owner && !c.done); }
+
         /// <summary>Presses the mouse for the next frame.</summary>
         public static void PressMouse() { mousePending = true; }
 

@@ -55,6 +55,19 @@ namespace GunGame.Tests
                 Assert.Contains("Main/panel_ActivityMission/text_num: 总进度：0/3", screen);
                 Assert.Contains(Image + "/text_name: 积分排行\n", screen);
                 Assert.DoesNotContain(Image, s.Do("send " + Image + " OnClick_Close"));
+
+                // A download goes on over the frames, and a missing image ends its download too.
+                string png = System.IO.Path.Combine(s.Data, "ActivityImg", "activity1.png");
+                System.IO.File.Delete(png);
+                bool done = false;
+                DownManager.instance.InitDown(NetEngine.Config.loginURL + "img/activity1.png", "/ActivityImg", "activity1.png", null, () => done = true);
+                Assert.False(System.IO.File.Exists(png + ".tmp"));
+                s.Do("wait 0");
+                Assert.True(done && System.IO.File.Exists(png));
+                done = false;
+                DownManager.instance.InitDown(NetEngine.Config.loginURL + "img/missing.png", "/ActivityImg", "missing.png", null, () => done = true);
+                s.Do("wait 0");
+                Assert.True(done);
             }
         }
 

@@ -59,6 +59,7 @@ namespace GunGame.Tests
             {
                 Assert.InRange(UnityEngine.Time.time - start, 18, 20);
                 Assert.DoesNotContain("Popup_Register", Player.Host.Show());
+                Assert.Contains("Panel_Pop_Warning(Clone)/text_warning: ", Player.Host.Show());
                 Assert.Throws<ArgumentException>(() => Player.Host.Find("Canvas/Obj_Loading(Clone)/pop_loading"));
             }
         }
