@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 
 
 namespace gungame
@@ -60,9 +61,9 @@ namespace gungame
                         if (isNumber)
                         {
                             isNumber = false;
-                            float num = float.Parse(numStr.ToString());
+                            float num = float.Parse(numStr.ToString(), CultureInfo.InvariantCulture);
                             num *= 2;
-                            string numStr2 = string.Format("{0:F2}", num);
+                            string numStr2 = string.Format(CultureInfo.InvariantCulture, "{0:F2}", num);
                             priceMultiply2.Append(numStr2);
                             numStr.Length = 0;
                         }
@@ -76,9 +77,9 @@ namespace gungame
             if (isNumber)
             {
                 isNumber = false;
-                float num = float.Parse(numStr.ToString());
+                float num = float.Parse(numStr.ToString(), CultureInfo.InvariantCulture);
                 num *= 2;
-                string numStr2 = string.Format("{0:F2}", num);
+                string numStr2 = string.Format(CultureInfo.InvariantCulture, "{0:F2}", num);
                 priceMultiply2.Append(numStr2);
                 numStr.Length = 0;
             }
@@ -257,15 +258,15 @@ namespace gungame
 		}
 
 		/// <summary>
-		/// Truncates toward zero to two decimals, always padding to two digits, e.g. 3.5 → "3.50"
-		/// and 3.25 → "3.25".
+		/// Truncates toward zero to two decimals, always padding to two digits, e.g. 3.5 → "3.50",
+		/// 3.25 → "3.25" and -0.5 → "-0.50".
 		/// </summary>
 		public static string float2StringLimit2(float f)
 		{
 			string str = string.Empty;
 			int af=(int)(f*100);
-			int ai=af/100;
-			int af2=af%100;
+			int ai=Math.Abs(af/100);
+			int af2=Math.Abs(af%100);
 			if(af2==0){
 				str=ai+".00";
 			}else if(af2<10){
@@ -273,7 +274,7 @@ namespace gungame
 			}else{
 				str=ai+"."+af2;
 			}
-			return str;
+			return af<0 ? "-"+str : str;
 		}
 	}
 }

@@ -65,6 +65,15 @@ namespace GunGame.Tests
         }
 
         [Fact]
+        public void PriceTextIsDoubledWithADecimalDotInAnyLanguage()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal("$3.00 each, 2.00 for $5.00", gungame.StringUtils.multiply2("$1.5 each, 1 for $2.50")); }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void SecondsShowAsMinutesAndPaddedSeconds()
         {
             Assert.Equal("1:05", ToolFunc.ConvertInt2Time(65));
