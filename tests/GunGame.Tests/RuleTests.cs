@@ -58,8 +58,9 @@ namespace GunGame.Tests
             using (Player.Host host = new Player.Host("Game", "http://127.0.0.1:9/", data))
             {
                 Assert.InRange(UnityEngine.Time.time - start, 18, 20);
-                Assert.DoesNotContain("Popup_Register", Player.Host.Show());
-                Assert.Contains("Panel_Pop_Warning(Clone)/text_warning: ", Player.Host.Show());
+                string screen = Player.Host.Show();
+                Assert.DoesNotContain("Popup_Register", screen);
+                Assert.Contains("Panel_Pop_Warning(Clone)/text_warning: ", screen);
                 Assert.Throws<ArgumentException>(() => Player.Host.Find("Canvas/Obj_Loading(Clone)/pop_loading"));
             }
         }
