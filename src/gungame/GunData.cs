@@ -31,9 +31,8 @@ namespace gungame
         public void Buy(DBGun gun)
         {
             currentGun = gun;
-            int cost = MyGame.currency.GetCount(CurrencyID.Coin);
-            int requirement = gun.price;
-            if (cost >= requirement)
+            int coins = MyGame.currency.GetCount(CurrencyID.Coin);
+            if (coins >= gun.price)
             {
                 PlayerManager.Instance.SelfInfo.userData.guns[gun.id].isUnlock = true;
                 UpdateGuns();

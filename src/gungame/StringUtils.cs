@@ -264,17 +264,17 @@ namespace gungame
 		public static string float2StringLimit2(float f)
 		{
 			string str = string.Empty;
-			int af=(int)(f*100);
-			int ai=Math.Abs(af/100);
-			int af2=Math.Abs(af%100);
-			if(af2==0){
-				str=ai+".00";
-			}else if(af2<10){
-				str=ai+".0"+af2;
+			int hundredths=(int)(f*100);
+			int whole=Math.Abs(hundredths/100);
+			int fraction=Math.Abs(hundredths%100);
+			if(fraction==0){
+				str=whole+".00";
+			}else if(fraction<10){
+				str=whole+".0"+fraction;
 			}else{
-				str=ai+"."+af2;
+				str=whole+"."+fraction;
 			}
-			return af<0 ? "-"+str : str;
+			return hundredths<0 ? "-"+str : str;
 		}
 	}
 }

@@ -56,9 +56,8 @@ namespace gungame
             float h = canvasScaler.referenceResolution.y;
             Vector3 viewportPos = camera.WorldToViewportPoint(pos);            
 
-            Vector3 pos2 = new Vector3(viewportPos.x * w - w * 0.5f, 
+            return new Vector3(viewportPos.x * w - w * 0.5f, 
                 viewportPos.y * h - h * 0.5f, 0);
-            return pos2;
         }
     }
 }
