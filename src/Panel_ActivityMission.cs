@@ -43,7 +43,7 @@ public class Panel_ActivityMission : MonoBehaviour
 
 
         text_name.text = GameInfoManager.instance.getActivityInfo(activityId).name;
-        text_time.text = "活动剩余时间：" + GameInfoManager.instance.getAcitivtyEndTime(activityId);
+        text_time.text = "活动剩余时间：" + GameInfoManager.instance.getActivityEndTime(activityId);
         Messager.Instance.ActivityTargetCompleteAwardInfo(activityId, new DelegateGameDataSuccessCallBack(OnGetTargetCompleteSuccess), null);
     }
 

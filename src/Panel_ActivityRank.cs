@@ -30,7 +30,7 @@ public class Panel_ActivityRank : MonoBehaviour {
         ToolFunc.ClearTransform(tf_AddItem);
         go_Item = null;
         text_name.text = GameInfoManager.instance.getActivityInfo(activityId).name;
-        text_time.text = "活动剩余时间：" + GameInfoManager.instance.getAcitivtyEndTime(activityId);
+        text_time.text = "活动剩余时间：" + GameInfoManager.instance.getActivityEndTime(activityId);
         Messager.Instance.ActivityTopGradingRankList(activityId, OnGetTopGroupRankListSuccess);
     }
 

@@ -78,9 +78,8 @@ namespace NetEngine
         // 根据Unity Update（）开始时之前的时间，计算this时间与 beforeDateTime时间差了多少秒
         public int CompareDateTimeDifferSeconds(DateTime beforeDateTime)
         {
-            TimeSpan dife = appTime - beforeDateTime.ToLocalTime();
-            int distanceMillis = (int)dife.TotalSeconds;
-            return distanceMillis;
+            TimeSpan difference = appTime - beforeDateTime.ToLocalTime();
+            return (int)difference.TotalSeconds;
         }
 
         //功能函数-剩余时间(秒)

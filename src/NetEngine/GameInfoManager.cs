@@ -78,14 +78,14 @@ namespace NetEngine {
         }
 
         //获得活动开启时间
-        public string getAcitivtyBeginTime(int _activityId)
+        public string getActivityBeginTime(int _activityId)
         {
             DataActivity data = getActivityInfo(_activityId);
             return DateTimeUtils.DistanceEndTime_To_String0(data.openTime);
         }
 
         //获得活动结束时间
-        public string getAcitivtyEndTime(int _activityId)
+        public string getActivityEndTime(int _activityId)
         {
             DataActivity data = getActivityInfo(_activityId);
             return DateTimeUtils.DistanceEndTime_To_String0(data.closeTime);

@@ -7,8 +7,8 @@ namespace NetEngine
 {
 	public class Http :	Net
 	{
-		private DateTime time1;
-		private DateTime time2;
+		private DateTime startTime;
+		private DateTime endTime;
 		private WWW req;
 		public Http ()
 		{
@@ -18,7 +18,7 @@ namespace NetEngine
 		{
 			isDone = false;
 
-			time1 = DateTime.Now;
+			startTime = DateTime.Now;
 
 			Hashtable headers = new Hashtable ();
 			headers.Add ("Content-Type", "application/octet-stream");
@@ -31,9 +31,9 @@ namespace NetEngine
 
 			yield return req;
 
-			time2 = DateTime.Now;
+			endTime = DateTime.Now;
 
-			TimeSpan time = time2 - time1;
+			TimeSpan time = endTime - startTime;
 
 			Debug.Log("Time Used : " + (long)time.TotalMilliseconds);
 

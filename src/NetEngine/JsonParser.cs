@@ -12,8 +12,6 @@ namespace NetEngine
 		//转T类型对象函数
 		public static T ToObject<T>(string str)
 		{
-			T t = default(T);
-
 			try {
 				return CheckResult<T>(str);
 			} catch (System.Exception ex) {
@@ -21,13 +19,12 @@ namespace NetEngine
 				Debug.LogError ("Json To Object Err: " + ex.StackTrace);
 			} 
 
-			return t;
+			return default(T);
 		}
 
 		private static T CheckResult<T>(string str)
 		{
-			T t = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(str);
-			return t;
+			return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(str);
 		}
 	}
 

@@ -73,8 +73,7 @@ namespace NetEngine
         }
 
         void OnHeartComplete(string s){
-            Resp_Heart hea = JsonParser.ToObject<Resp_Heart>(s);
-            DataHeart heart = hea.data;
+            DataHeart heart = JsonParser.ToObject<Resp_Heart>(s).data;
 
             if (heart.inTime.Length > 0) {
                 WarningManager.instance.ShowWarning(WarningManager.WARNING_TYPE_1, heart.inTime[0]);

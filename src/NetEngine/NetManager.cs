@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using System.Text;
 
 namespace NetEngine
@@ -60,19 +59,15 @@ namespace NetEngine
         }
 
         /// <summary>
-        /// Decodes the reply body as UTF-8. headers, logStr and bError are never read.
+        /// Decodes the reply body as UTF-8.
         /// </summary>
         public static string GetDataFromNet(Net net)
         {
-            Dictionary<string, string> headers = net.headers;
-            byte[] sdata = net.data;
-            string logStr = string.Empty;
-            bool bError = false;
-            byte[] recvdata = sdata;
+            byte[] recvdata = net.data;
             string strr = Encoding.UTF8.GetString(recvdata, 0, recvdata.Length);
             // Logging is skipped on WP8.
             if (Application.platform != RuntimePlatform.WP8Player)
-                Debug.Log("NetworkFunc --- " + logStr + strr);
+                Debug.Log("NetworkFunc --- " + strr);
             return strr;
         }
 

@@ -96,7 +96,7 @@ namespace NetEngine
             SelfInfo.userData.money = 0;
             SelfInfo.userData.demond = 0;
 
-            Dictionary<GunID, DBGunForNet> gunList = new Dictionary<global::GunID, DBGunForNet>();
+            Dictionary<GunID, DBGunForNet> gunList = new Dictionary<GunID, DBGunForNet>();
             var guns = MyGame.gun.GetGuns();
             foreach (var gun in guns)
             {

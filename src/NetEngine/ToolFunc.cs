@@ -201,9 +201,9 @@ namespace NetEngine
             EventTrigger.Entry eventDrag = new EventTrigger.Entry();
             eventDrag.eventID = EventTriggerType.Drag;
             //添加拖拽要处理事件
-            UnityAction<BaseEventData> calDrag = new UnityAction<BaseEventData>(_Drag);
+            UnityAction<BaseEventData> callDrag = new UnityAction<BaseEventData>(_Drag);
             //添加到事件回调
-            eventDrag.callback.AddListener(calDrag);
+            eventDrag.callback.AddListener(callDrag);
             //添加到事件触发器
             trigger.triggers.Add(eventDrag);
             #endregion
