@@ -42,7 +42,7 @@ public class ChangeHeadManager : MonoBehaviour {
             {
                 if (canvas[i].tag.Equals("_UICanvas"))
                 {
-                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_Pop_ChangeHead")) as GameObject;
+                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_Pop_ChangeHead"));
                     Transform ts = canvas[i].transform;
                     g.transform.SetParent(ts, false);
                     panel_changeHead = g.transform.GetComponent<Panel_Pop_ChangeHead>();

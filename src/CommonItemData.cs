@@ -10,8 +10,7 @@ public class CommonItemData
 
     public Sprite GetIcon(ItemType type)
     {
-        Sprite icon = SpriteManager.Instance.GetAwardIcon(type);
-        return icon;
+        return SpriteManager.Instance.GetAwardIcon(type);
     }
 
     void AddCommonItem(Data data)
@@ -23,7 +22,7 @@ public class CommonItemData
         }
     }
 
-    public void AddAwawrd(DataAward award)
+    public void AddAward(DataAward award)
     {
         if (items == null)
         {

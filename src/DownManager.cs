@@ -54,14 +54,12 @@ public class DownManager : MonoBehaviour {
         StopAll();
 
         //创建下载路径对象
-        string dataUrl = string.Empty;
-        string folderUrl = string.Empty;
-        dataUrl = Application.persistentDataPath + _folder;
-        folderUrl = Application.persistentDataPath + _folder + "/" + _fileName;
+        string folderPath = Application.persistentDataPath + _folder;
+        string filePath = Application.persistentDataPath + _folder + "/" + _fileName;
 
-        if (!File.Exists(folderUrl))
+        if (!File.Exists(filePath))
         {
-            StartCoroutine(FPointDown(_url, dataUrl, folderUrl));
+            StartCoroutine(FPointDown(_url, folderPath, filePath));
         }
         else {
             if (onDownComplete != null)
@@ -187,8 +185,8 @@ public class DownManager : MonoBehaviour {
             if (DownFail(read))
                 yield break;
             nReadSize = read.Result;
-            downInfo = "正在下载:" + (fs.Length / 1024) + "kb/" + (countLength / 1024) + "kb " + (int)((double)fs.Length/(double)countLength * 100) + "%";
-            f_down = ((float)fs.Length / (float)countLength);
+            downInfo = "正在下载:" + (fs.Length / 1024) + "kb/" + (countLength / 1024) + "kb " + (int)((double)fs.Length/countLength * 100) + "%";
+            f_down = (float)fs.Length / countLength;
 
             if (onDown != null)
             {

@@ -28,7 +28,7 @@ public class EnemyBird : MonoBehaviour
         // Spawns at least one unit inside each screen edge.
         model.localPosition = new Vector3(Random.Range(-limit + 1f, limit - 1), model.localPosition.y, model.localPosition.z);
         // A bird on the right half faces and later flees to the left.
-        isLeft = model.localPosition.x > 0 ? true : false;
+        isLeft = model.localPosition.x > 0;
         root.localRotation = Quaternion.AngleAxis(isLeft ? -90 : 90, Vector3.up);
     }
 

@@ -6,7 +6,7 @@ public class GameSound : MonoBehaviour
     AudioSource[] audioSource;
 
     static int totalAudios;
-    static int curentIndex;
+    static int currentIndex;
     public void Awake()
     {
         instance = this;
@@ -15,17 +15,16 @@ public class GameSound : MonoBehaviour
     }
     public static void Play(string name)
     {
-        instance.audioSource[curentIndex].clip = LoadMusic(name);
-        instance.audioSource[curentIndex].Play();
-        curentIndex++;
-        if(curentIndex > totalAudios - 1)
+        instance.audioSource[currentIndex].clip = LoadMusic(name);
+        instance.audioSource[currentIndex].Play();
+        currentIndex++;
+        if(currentIndex > totalAudios - 1)
         {
-            curentIndex = 0;
+            currentIndex = 0;
         }
     }
     static AudioClip LoadMusic(string path)
     {
-        AudioClip clip = (AudioClip)Resources.Load<AudioClip>("Sounds/"+path);
-        return clip;
+        return Resources.Load<AudioClip>("Sounds/"+path);
     }
 }

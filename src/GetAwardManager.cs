@@ -39,7 +39,7 @@ public class GetAwardManager : MonoBehaviour {
             {
                 if (canvas[i].tag.Equals("_UICanvas"))
                 {
-                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_GetAward")) as GameObject;
+                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_GetAward"));
                     Transform ts = canvas[i].transform;
                     g.transform.SetParent(ts, false);
                     getAward = g.transform.GetComponent<Obj_GetAward>();

@@ -257,9 +257,9 @@ public class GunController : MonoBehaviour
 		onMinusAmmo = callback;
 	}
 
-	void OnMinusAmmoChanged (int ocunt)
+	void OnMinusAmmoChanged (int count)
 	{
-		if (onMinusAmmo != null) { onMinusAmmo (ocunt); }
+		if (onMinusAmmo != null) { onMinusAmmo (count); }
 	}
 
 	System.Action onShoot;

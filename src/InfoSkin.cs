@@ -93,7 +93,7 @@ public class InfoSkin : IScreen
         for (int i = 0; i < skins.Count; i++)
         {
             ItemSkin.Data data = new ItemSkin.Data(id, i, tg);
-            ItemSkin item = MyGame.uiManager.loadItem<ItemSkin>(content.transform, "Item_Skin", data);
+            ItemSkin item = MyGame.uiManager.loadItem<ItemSkin>(content.transform, UIConst.ITEM_SKIN, data);
             item.SetOnSelectEvent(OnSelect);
             item.SetOnBuyEvent(OnBuy);
             if (i == GetCurrentIndex())

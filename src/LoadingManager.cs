@@ -56,7 +56,7 @@ public class LoadingManager : MonoBehaviour {
             {
                 if (canvas[i].tag.Equals("_UICanvas"))
                 {
-                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_Loading")) as GameObject;
+                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_Loading"));
                     Transform ts = canvas[i].transform;
                     g.transform.SetParent(ts, false);
                     obj_loading = g.transform.GetComponent<Obj_Loading>();

@@ -136,7 +136,7 @@ public class PanelMission : IScreen
     public void OnGetAwardSuccess(string s)
     {
         dataAward = JsonParser.ToObject<DataAward>(s);
-        MyGame.commonItem.AddAwawrd(dataAward);   
+        MyGame.commonItem.AddAward(dataAward);   
         // Refetching the list picks up the claimed state of the mission.
         Refresh();
     }

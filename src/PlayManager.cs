@@ -211,7 +211,7 @@ public class PlayManager : MonoBehaviour
         onUpdateScore = callback;
     }
 
-    void OnUpdateScore(int socre)
+    void OnUpdateScore(int score)
     {
         // Always reports markScore, whatever value is passed in.
         if (onUpdateScore != null) { onUpdateScore(markScore); }

@@ -47,7 +47,7 @@ public class PopUpManager : MonoBehaviour {
             {
                 if (canvas[i].tag.Equals("_UICanvas"))
                 {
-                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_PopUp")) as GameObject;
+                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_PopUp"));
                     Transform ts = canvas[i].transform;
                     g.transform.SetParent(ts, false);
                     popup = g.transform.GetComponent<Panel_PopUp>();

@@ -31,7 +31,7 @@ public class UIManager : MonoBehaviour
         mScreenMap.Add(UIConst.POPUP_REGISTER, typeof(PopupRegister));
         mScreenMap.Add(UIConst.POPUP_GET_ITEM, typeof(PopupGetItem));
 
-        mScreenMap.Add("Item_TopBar", typeof(ItemTopBar));
+        mScreenMap.Add(UIConst.ITEM_TOP_BAR, typeof(ItemTopBar));
 
     }
 
@@ -206,7 +206,7 @@ public class UIManager : MonoBehaviour
     {
         if (mTopBarItem == null)
         {
-            mTopBarItem = (ItemTopBar)load("Item_TopBar");
+            mTopBarItem = (ItemTopBar)load(UIConst.ITEM_TOP_BAR);
         }
         mTopBarItem.gameObject.SetActive(isShow);
     }

@@ -42,7 +42,7 @@ public class WarningManager : MonoBehaviour {
             {
                 if (canvas[i].tag.Equals("_UICanvas"))
                 {
-                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_Warning")) as GameObject;
+                    GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Obj_Warning"));
                     Transform ts = canvas[i].transform;
                     g.transform.SetParent(ts, false);
                     warning = g.transform.GetComponent<Obj_Warning>();
