@@ -55,7 +55,7 @@ public class ItemListManager : MonoBehaviour {
 
             for (int i = 0; i < items_Length; i++)
             {
-                GameObject temp_Item = GameObject.Instantiate(pfb_Item) as GameObject;
+                GameObject temp_Item = GameObject.Instantiate(pfb_Item);
 
                 go_item[i] = temp_Item.GetComponent<Pfb_Item>();
 

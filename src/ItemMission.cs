@@ -84,7 +84,7 @@ public class ItemMission : IScreen
         itemIcon.InitValue(new ItemBase.Data(SpriteManager.Instance.GetActivityIcon(id), string.Empty, string.Empty));
         // A maxValue of 0 gives a division by zero in float arithmetic. Values above the target
         // give more than 1, which the slider clamps.
-        slider.value = (float)currentValue / (float)maxValue;
+        slider.value = (float)currentValue / maxValue;
     }
 
     public override void Hide()

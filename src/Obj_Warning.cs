@@ -20,7 +20,7 @@ public class Obj_Warning : MonoBehaviour {
 
     public void ShowWarning(int type, string _warning)
     {
-        GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_Pop_Warning")) as GameObject;
+        GameObject g = GameObject.Instantiate(Resources.Load<GameObject>("NetEngine/Panel_Pop_Warning"));
         g.transform.SetParent(transform, false);
         g.GetComponent<Panel_Pop_Warning>().ShowWarning(type,_warning);
     }

@@ -82,7 +82,7 @@ public class Panel_ActivityMission : MonoBehaviour
 
             text_num.text = "总进度：" + completeTimes + "/" + l;
             // Fraction done: 3 of 4 complete fills the bar to 0.75.
-            img_bar.fillAmount = (float)completeTimes / (float)l;
+            img_bar.fillAmount = (float)completeTimes / l;
         }
         else
         {

@@ -10,8 +10,8 @@ public class Panel_ActivityRank : MonoBehaviour {
     public Text text_name;
     public Text text_time;
     public InputField input_point;
-    int ITEM_Y = (int)(5);
-    int ITEM_HIGHT = (int)(100);
+    int ITEM_Y = 5;
+    int ITEM_HIGHT = 100;
     DataTopGroupRankList d_TopGroupRankList;
 
     int activityId;
@@ -55,10 +55,10 @@ public class Panel_ActivityRank : MonoBehaviour {
             go_Item = new Pfb_ActivityRank_Item[length];
             RectTransform rt = tf_AddItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(ITEM_Y + (ITEM_HIGHT + ITEM_Y) * length));
+            rt.sizeDelta = new Vector2(x, ITEM_Y + (ITEM_HIGHT + ITEM_Y) * length);
             for (int i = 0; i < go_Item.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_Item);
+                GameObject item = GameObject.Instantiate(pfb_Item);
                 go_Item[i] = item.GetComponent<Pfb_ActivityRank_Item>();
                 ToolFunc.AddChild(item.transform, tf_AddItem);
                 item.name = "Pfb_ActivityRankItem" + i;

@@ -9,8 +9,8 @@ public class Panel_Enemy : MonoBehaviour {
     public GameObject pfb_enemyItem;
     Pfb_Enemy_Item[] go_enemyItem;
     DataEnemy[] d_enemy;
-    private const int SHOP_ITEM_Y = (int)(5);
-    private const int SHOP_ITEM_HIGHT = (int)(100);
+    private const int SHOP_ITEM_Y = 5;
+    private const int SHOP_ITEM_HIGHT = 100;
     // Use this for initialization
     void Start () {
 		
@@ -42,10 +42,10 @@ public class Panel_Enemy : MonoBehaviour {
             go_enemyItem = new Pfb_Enemy_Item[length];
             RectTransform rt = add_enemyItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * _data.Length));
+            rt.sizeDelta = new Vector2(x, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * _data.Length);
             for (int i = 0; i < go_enemyItem.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_enemyItem);
+                GameObject item = GameObject.Instantiate(pfb_enemyItem);
                 go_enemyItem[i] = item.GetComponent<Pfb_Enemy_Item>();
                 ToolFunc.AddChild(item.transform, add_enemyItem);
                 item.name = "Pfb_EnemyItem" + i;

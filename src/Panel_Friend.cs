@@ -8,8 +8,8 @@ public class Panel_Friend : MonoBehaviour {
     public GameObject pfb_friendItem;
     Pfb_Friend_Item[] go_friendItem;
     DataFriend[] d_friend;
-    private const int SHOP_ITEM_Y = (int)(5);
-    private const int SHOP_ITEM_HIGHT = (int)(100);
+    private const int SHOP_ITEM_Y = 5;
+    private const int SHOP_ITEM_HIGHT = 100;
     // Use this for initialization
     void Start () {
 		
@@ -41,10 +41,10 @@ public class Panel_Friend : MonoBehaviour {
             go_friendItem = new Pfb_Friend_Item[length];
             RectTransform rt = add_friendItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length));
+            rt.sizeDelta = new Vector2(x, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length);
             for (int i = 0; i < go_friendItem.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_friendItem);
+                GameObject item = GameObject.Instantiate(pfb_friendItem);
                 go_friendItem[i] = item.GetComponent<Pfb_Friend_Item>();
                 ToolFunc.AddChild(item.transform, add_friendItem);
                 item.name = "Pfb_FriendItem" + i;

@@ -10,8 +10,8 @@ public class Panel_FriendAdd: MonoBehaviour {
     public GameObject pfb_friendItem;
     Pfb_FriendAdd_Item[] go_friendAddItem;
     DataFriendRecommend[] d_friend;
-    private const int SHOP_ITEM_Y = (int)(5);
-    private const int SHOP_ITEM_HIGHT = (int)(100);
+    private const int SHOP_ITEM_Y = 5;
+    private const int SHOP_ITEM_HIGHT = 100;
     // Use this for initialization
     void Start () {
 		
@@ -44,10 +44,10 @@ public class Panel_FriendAdd: MonoBehaviour {
             go_friendAddItem = new Pfb_FriendAdd_Item[length];
             RectTransform rt = add_friendItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length));
+            rt.sizeDelta = new Vector2(x, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length);
             for (int i = 0; i < go_friendAddItem.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_friendItem);
+                GameObject item = GameObject.Instantiate(pfb_friendItem);
                 go_friendAddItem[i] = item.GetComponent<Pfb_FriendAdd_Item>();
                 ToolFunc.AddChild(item.transform, add_friendItem);
                 item.name = "Pfb_FriendAddItem" + i;

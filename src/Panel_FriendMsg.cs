@@ -8,8 +8,8 @@ public class Panel_FriendMsg: MonoBehaviour {
     public GameObject pfb_friendItem;
     Pfb_FriendMsg_Item[] go_friendMsgItem;
     DataFriendApply[] d_friend;
-    private const int SHOP_ITEM_Y = (int)(5);
-    private const int SHOP_ITEM_HIGHT = (int)(100);
+    private const int SHOP_ITEM_Y = 5;
+    private const int SHOP_ITEM_HIGHT = 100;
     // Use this for initialization
     void Start () {
 		
@@ -42,10 +42,10 @@ public class Panel_FriendMsg: MonoBehaviour {
             go_friendMsgItem = new Pfb_FriendMsg_Item[length];
             RectTransform rt = add_friendItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length));
+            rt.sizeDelta = new Vector2(x, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length);
             for (int i = 0; i < go_friendMsgItem.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_friendItem);
+                GameObject item = GameObject.Instantiate(pfb_friendItem);
                 go_friendMsgItem[i] = item.GetComponent<Pfb_FriendMsg_Item>();
                 ToolFunc.AddChild(item.transform, add_friendItem);
                 item.name = "Pfb_FriendMsgItem" + i;

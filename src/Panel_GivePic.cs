@@ -8,8 +8,8 @@ public class Panel_GivePic: MonoBehaviour {
     public GameObject pfb_givePicItem;
     Pfb_GivePic_Item[] go_givePicItem;
     DataFriend[] d_friend;
-    private const int SHOP_ITEM_Y = (int)(5);
-    private const int SHOP_ITEM_HIGHT = (int)(100);
+    private const int SHOP_ITEM_Y = 5;
+    private const int SHOP_ITEM_HIGHT = 100;
     int activityId;
     // Use this for initialization
     void Start () {
@@ -46,10 +46,10 @@ public class Panel_GivePic: MonoBehaviour {
             go_givePicItem = new Pfb_GivePic_Item[length];
             RectTransform rt = add_givePicItem.transform.GetComponent<RectTransform>();
             float x = rt.sizeDelta.x;
-            rt.sizeDelta = new Vector2(x, (float)(SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length));
+            rt.sizeDelta = new Vector2(x, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * length);
             for (int i = 0; i < go_givePicItem.Length; i++)
             {
-                GameObject item = (GameObject)GameObject.Instantiate(pfb_givePicItem);
+                GameObject item = GameObject.Instantiate(pfb_givePicItem);
                 go_givePicItem[i] = item.GetComponent<Pfb_GivePic_Item>();
                 ToolFunc.AddChild(item.transform, add_givePicItem);
                 item.name = "Pfb_GivPicItem" + i;
