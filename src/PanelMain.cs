@@ -229,7 +229,7 @@ public class PanelMain : IScreen {
         for (int i = 0; i < guns.Count; i++)
         {
             ItemGun.Data data = new ItemGun.Data(guns[i], group);
-            ItemGun item = MyGame.uiManager.loadItem<ItemGun>(content.transform, "Item_Gun", data);
+            ItemGun item = MyGame.uiManager.loadItem<ItemGun>(content.transform, UIConst.ITEM_GUN, data);
             item.SetSelectEvent(OnSelectGun);
 
             // Select fires the select callback, so the first UpdateShow runs during Init.

@@ -109,7 +109,7 @@ public class PanelMission : IScreen
     void CreateItem(ActivityID id, DataActivityMission mission)
     {
         ItemMission.Data d = new ItemMission.Data(id, mission);
-        ItemMission item = MyGame.uiManager.loadItem<ItemMission>(contentMission.transform, "Item_Mission", d);
+        ItemMission item = MyGame.uiManager.loadItem<ItemMission>(contentMission.transform, UIConst.ITEM_MISSION, d);
         item.SetOnGetEvent(GetAward);
         items.Add(item);
     }
@@ -154,7 +154,7 @@ public class PanelMission : IScreen
             if (MyGame.activity.IsDailyMission(id))
             {
                 ItemMissionTab.Data d = new ItemMissionTab.Data(id, group);
-                ItemMissionTab item = MyGame.uiManager.loadItem<ItemMissionTab>(contentTab.transform, "Item_MissionTab", d);
+                ItemMissionTab item = MyGame.uiManager.loadItem<ItemMissionTab>(contentTab.transform, UIConst.ITEM_MISSION_TAB, d);
                 item.SetSelectEvent(OnSelectTab);
 
                 // Only the first daily tab is selected; its Select call triggers the first mission

@@ -109,7 +109,7 @@ public class PanelRanking : IScreen
                 {
                     dataRankMine = temp;
                 }
-                CreatePlayerItem("Item_Ranking", temp, content);
+                CreatePlayerItem(UIConst.ITEM_RANKING, temp, content);
             }
         }
 
@@ -136,7 +136,7 @@ public class PanelRanking : IScreen
         {
             // dataRankMine keeps its last value when the reply lacks the player; on a first fetch
             // without the player no own row is built.
-            CreatePlayerItem("Item_Ranking_Mine", dataRankMine, myItemRoot);
+            CreatePlayerItem(UIConst.ITEM_RANKING_MINE, dataRankMine, myItemRoot);
         }
     }
 

@@ -141,13 +141,13 @@ public class Panel_ActivityImage : MonoBehaviour
         // image.
         switch(datas[downFileList[showActivityIndex].downIndex].type)
         {
-            case "Puzzle" : Main.instance.ShowPanelActivityPuzzle(datas[downFileList[showActivityIndex].downIndex].activityId);
+            case NetEngineManager.ACT_TYPE_PUZZLE : Main.instance.ShowPanelActivityPuzzle(datas[downFileList[showActivityIndex].downIndex].activityId);
             break;
-            case "Ladder" : Main.instance.panel_menu.OnClick_Match();
+            case NetEngineManager.ACT_TYPE_LADDER : Main.instance.panel_menu.OnClick_Match();
             break;
-            case "TargetComplete": Main.instance.ShowActivityMission(datas[downFileList[showActivityIndex].downIndex].activityId);
+            case NetEngineManager.ACT_TYPE_TARGETCOMPLETE: Main.instance.ShowActivityMission(datas[downFileList[showActivityIndex].downIndex].activityId);
             break;
-            case "Top": Main.instance.ShowActivityRank(datas[downFileList[showActivityIndex].downIndex].activityId);
+            case NetEngineManager.ACT_TYPE_TOP: Main.instance.ShowActivityRank(datas[downFileList[showActivityIndex].downIndex].activityId);
             break;
         }
         OnClick_Close();

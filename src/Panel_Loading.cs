@@ -24,13 +24,13 @@ public class Panel_Loading : MonoBehaviour {
         setProgressValue(0);
         switch (_sceneID)
         {
-            case 0:
+            case LoadingManager.SCENE_LOGO:
                 op = Application.LoadLevelAsync("Scene_Logo");
                 break;
-            case 1:
+            case LoadingManager.SCENE_MAINMENU:
                 op = Application.LoadLevelAsync("Scene_MainMenu");
                 break;
-            case 2:
+            case LoadingManager.SCENE_GAME:
                 op = Application.LoadLevelAsync("Scene_Game");
                 break;
             default:

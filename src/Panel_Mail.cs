@@ -85,7 +85,7 @@ public class Panel_Mail : MonoBehaviour {
             go_enemyItem = new Pfb_Mail_Item[iLength];
             RectTransform rt_add = tf_AddItem.transform.GetComponent<RectTransform>();
             float wx = rt_add.sizeDelta.x;
-            rt_add.sizeDelta = new Vector2(wx, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + 5) * _data.Length);
+            rt_add.sizeDelta = new Vector2(wx, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * _data.Length);
             for (int i = 0; i < iLength; i++)
             {
                 GameObject go = Instantiate(pfb_Item);

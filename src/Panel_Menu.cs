@@ -55,7 +55,7 @@ public class Panel_Menu : MonoBehaviour {
 
     public void OnClick_RandPic()
     {
-        Messager.Instance.RandPic(1, OnRandPicSuccess);
+        Messager.Instance.RandPic(NetEngineManager.ACT_PUZZLE, OnRandPicSuccess);
     }
 
     void OnRandPicSuccess(string s)

@@ -39,7 +39,7 @@ public class Panel_Message : MonoBehaviour
         {
             float posX = rt_pos.anchoredPosition.x;
             float posY = rt_pos.anchoredPosition.y;
-            posX -= 1f;
+            posX -= SPEED_MSG;
             rt_pos.anchoredPosition = new Vector2(posX, posY);
             if (rt_pos.anchoredPosition.x <= -msgW/2)      //消息播放结束
             {
@@ -77,7 +77,7 @@ public class Panel_Message : MonoBehaviour
     void setShowMsg(string _s)
     {
         text_message.text = _s;
-        msgW = _s.ToString().Length * text_message.fontSize;
+        msgW = _s.Length * text_message.fontSize;
         float posY = rt_pos.anchoredPosition.y;
         rt_pos.anchoredPosition = new Vector2(bgW + msgW / 2, posY);
     }

@@ -50,7 +50,7 @@ public class Panel_Pop_ChangeHead : MonoBehaviour {
             int tempLeng = _data.Length;
             go_item = new GameObject[tempLeng];
             RectTransform rt_add = add_item.transform.GetComponent<RectTransform>();
-            float wX = ITEM_Y + (ITEM_HIGHT + 20) * tempLeng;
+            float wX = ITEM_Y + (ITEM_HIGHT + ITEM_Y) * tempLeng;
             float hY = rt_add.sizeDelta.y;
             rt_add.sizeDelta = new Vector2(wX, hY);
             for (int i = 0; i < go_item.Length; i++)

@@ -46,7 +46,7 @@ public class Panel_PublishPuzzle : MonoBehaviour
 
     public void OnClick_Publish()
     {
-        Messager.Instance.PublishPuzzleInfo(1, chooseIndex + 1, OnPublishSuccess, null);
+        Messager.Instance.PublishPuzzleInfo(NetEngineManager.ACT_PUZZLE, chooseIndex + 1, OnPublishSuccess, null);
     }
 
     private void OnPublishSuccess(string s)

@@ -30,7 +30,7 @@ public class Panel_PublishPuzzleList : MonoBehaviour
     {
         ToolFunc.ClearTransform(add_givePicItem);
         go_givePicItem = null;
-        Messager.Instance.PublishPuzzleList(1, OnGetPublishPuzzleListSuccess, null);
+        Messager.Instance.PublishPuzzleList(NetEngineManager.ACT_PUZZLE, OnGetPublishPuzzleListSuccess, null);
     }
 
     public void OnClick_Close()

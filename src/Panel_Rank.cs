@@ -87,7 +87,7 @@ public class Panel_Rank : MonoBehaviour
                 go_worldItem[i] = _go.GetComponent<Pfb_Rank_Item>();
                 ToolFunc.AddChild(_go.transform, add_worldItem);
                 _go.name = "Pfb_RankWroldItem" + i;
-                ToolFunc.setScrollRectItem(_go, scrollRect_panel[0], i, RankWorldItemClick);
+                ToolFunc.setScrollRectItem(_go, scrollRect_panel[RANK_TYPE_WORLD], i, RankWorldItemClick);
             }
 
             for (int i = 0; i < _data.top.Length;i++ )
@@ -107,7 +107,7 @@ public class Panel_Rank : MonoBehaviour
         }
         else
         {
-            ToolFunc.staticSR = scrollRect_panel[0];
+            ToolFunc.staticSR = scrollRect_panel[RANK_TYPE_WORLD];
         }
 
     }
@@ -146,14 +146,14 @@ public class Panel_Rank : MonoBehaviour
                 ToolFunc.AddChild(_go.transform, add_friendItem);
                 _go.name = "Pfb_RankFriendData" + i;
                 go_friendItem[i].Init(_data[i], false);
-                ToolFunc.setScrollRectItem(_go, scrollRect_panel[1], i, RankFriendItemClick);
+                ToolFunc.setScrollRectItem(_go, scrollRect_panel[RANK_TYPE_FRIEND], i, RankFriendItemClick);
             }
 
         }
         else
         {
 
-            ToolFunc.staticSR = scrollRect_panel[1];
+            ToolFunc.staticSR = scrollRect_panel[RANK_TYPE_FRIEND];
         }
     }
 

@@ -39,16 +39,16 @@ public class Pfb_ActivityList_Item : MonoBehaviour
     {
         switch (dataActivityList.type)
         {
-            case "Puzzle":
+            case NetEngineManager.ACT_TYPE_PUZZLE:
                 Main.instance.ShowPanelActivityPuzzle(dataActivityList.activityId);
                 break;
-            case "Ladder":
+            case NetEngineManager.ACT_TYPE_LADDER:
                 Main.instance.panel_menu.OnClick_Match();
                 break;
-            case "TargetComplete":
+            case NetEngineManager.ACT_TYPE_TARGETCOMPLETE:
                 Main.instance.ShowActivityMission(dataActivityList.activityId);
                 break;
-            case "Top":
+            case NetEngineManager.ACT_TYPE_TOP:
                 Main.instance.ShowActivityRank(dataActivityList.activityId);
                 break;
         }

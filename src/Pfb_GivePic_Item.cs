@@ -35,7 +35,7 @@ public class Pfb_GivePic_Item : MonoBehaviour
     public void OnClick_GivePic()
     {
         Debug.Log("OnClick_GivePic!!!");
-        Messager.Instance.GivePic(1, dataFriend.uid, Main.instance.panel_activityPuzzle.givePuzzleIndex, OnGivePicSuccess, null);
+        Messager.Instance.GivePic(NetEngineManager.ACT_PUZZLE, dataFriend.uid, Main.instance.panel_activityPuzzle.givePuzzleIndex, OnGivePicSuccess, null);
     }
 
     private void OnGivePicSuccess(string s)

@@ -47,7 +47,7 @@ public class Pfb_HavePuzzle_Item : MonoBehaviour
 
     public void OnClick_BtnUse()
     {
-        Messager.Instance.UsePic(1, picIndex, OnUsePicSuccess, null);
+        Messager.Instance.UsePic(NetEngineManager.ACT_PUZZLE, picIndex, OnUsePicSuccess, null);
     }
     
     public void OnClick_BtnGive()

@@ -29,7 +29,7 @@ public class Pfb_PublishPuzzleList_Item : MonoBehaviour {
     }
 
     public void OnClick_PuzzleGive() {
-        Messager.Instance.PuzzleGive(1, data.reqUid, OnPuzzleGiveSuccess, null);
+        Messager.Instance.PuzzleGive(NetEngineManager.ACT_PUZZLE, data.reqUid, OnPuzzleGiveSuccess, null);
     }
 
     void OnPuzzleGiveSuccess(string s) {
