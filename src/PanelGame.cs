@@ -13,9 +13,9 @@ public class PanelGame : IScreen {
     Text textCoin;
     Text textGuide;
 
-    ItemScoreLine itemBestScoreLIne;
-    ItemScoreLine itemLastScoreLIne;
-    ItemScoreLine itemNextScoreLIne;
+    ItemScoreLine itemBestScoreLine;
+    ItemScoreLine itemLastScoreLine;
+    ItemScoreLine itemNextScoreLine;
 
     Button buttonGuide;
 
@@ -23,9 +23,9 @@ public class PanelGame : IScreen {
 
     public override void Init(GameObject item)
     {
-        itemBestScoreLIne = item.addComponent<ItemScoreLine>("ItemBestScore");
-        itemLastScoreLIne = item.addComponent<ItemScoreLine>("ItemLastScore");
-        itemNextScoreLIne = item.addComponent<ItemScoreLine>("ItemNextScore");
+        itemBestScoreLine = item.addComponent<ItemScoreLine>("ItemBestScore");
+        itemLastScoreLine = item.addComponent<ItemScoreLine>("ItemLastScore");
+        itemNextScoreLine = item.addComponent<ItemScoreLine>("ItemNextScore");
 
         GameObject root = item.getGameObject("Root");
         textScore = item.getComponent<Text>("Text_Score");
@@ -46,18 +46,18 @@ public class PanelGame : IScreen {
     int nextScore;
     private void Update()
     {
-        itemBestScoreLIne.UpdatePosition();
-        itemLastScoreLIne.UpdatePosition();
-        itemNextScoreLIne.UpdatePosition();
+        itemBestScoreLine.UpdatePosition();
+        itemLastScoreLine.UpdatePosition();
+        itemNextScoreLine.UpdatePosition();
 
-        nextScoreLineTarget = itemNextScoreLIne.GetTargetScore();
+        nextScoreLineTarget = itemNextScoreLine.GetTargetScore();
         // The next line moves on once the score passes it by more than 10. Worked example: target
         // 50, score 61, new target 100; after 200 the step becomes 100, so 190 goes to 240 and 240
         // goes to 340.
         if (PlayManager.Instance.GetScore() - nextScoreLineTarget > 10)
         {
             nextScore = nextScoreLineTarget < 200 ? 50 : 100;
-            itemNextScoreLIne.InitValue(new ItemScoreLine.Data(string.Empty, nextScoreLineTarget + nextScore));
+            itemNextScoreLine.InitValue(new ItemScoreLine.Data(string.Empty, nextScoreLineTarget + nextScore));
         }
     }
 
@@ -81,11 +81,11 @@ public class PanelGame : IScreen {
         BGMManager.Small();
 
         textScore.text = "0";
-        itemBestScoreLIne.InitValue(new ItemScoreLine.Data(StrData.GetStr(STR.BEST_SCORE_INGAME) + ": ", NetEngine.PlayerManager.Instance.SelfInfo.userData.score));
-        itemLastScoreLIne.InitValue(new ItemScoreLine.Data(StrData.GetStr(STR.LAST_SCORE) + ": ", PlayManager.Instance.GetLastScore()));
+        itemBestScoreLine.InitValue(new ItemScoreLine.Data(StrData.GetStr(STR.BEST_SCORE_INGAME) + ": ", NetEngine.PlayerManager.Instance.SelfInfo.userData.score));
+        itemLastScoreLine.InitValue(new ItemScoreLine.Data(StrData.GetStr(STR.LAST_SCORE) + ": ", PlayManager.Instance.GetLastScore()));
         // The next-target line always starts at 50 in a new round, matching the 50 step used below
         // 200.
-        itemNextScoreLIne.InitValue(new ItemScoreLine.Data(string.Empty, 50));
+        itemNextScoreLine.InitValue(new ItemScoreLine.Data(string.Empty, 50));
 
         int defaultMax = PlayManager.Instance.GetGunController().GetAmmoMax();
         ItemAmmo.Data data = new ItemAmmo.Data(defaultMax);

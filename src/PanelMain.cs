@@ -103,9 +103,9 @@ public class PanelMain : IScreen {
             MyGame.soundManager.playButtonDefault();
             if (UnityAdsManager.CanShow())
             {
-                // RewardCoin runs only after the ad finishes; when no ad is available the player
-                // just gets a message.
-                UnityAdsManager.Show(RewardCoin);
+                // RewardVideoGem runs only after the ad finishes; when no ad is available the
+                // player just gets a message.
+                UnityAdsManager.Show(RewardVideoGem);
             }
             else
             {
@@ -131,7 +131,7 @@ public class PanelMain : IScreen {
         buttonReview.onClick.AddListener(delegate () {
             MyGame.soundManager.playButtonDefault();
             IOSToolManager.Review();
-            ReawrdGem();
+            RewardGem();
         });
 
         buttonAddCoin.onClick.AddListener(delegate () {
@@ -249,7 +249,7 @@ public class PanelMain : IScreen {
         IOSToolManager.TapticSingle();
     }
 
-    void RewardCoin()
+    void RewardVideoGem()
     {
         int minA = MyGame.gameConst.GetData().VIDEO_REWARD_MIN;
         int maxA = MyGame.gameConst.GetData().VIDEO_REWARD_MAX;
@@ -257,14 +257,13 @@ public class PanelMain : IScreen {
         // drawn. Worked example: min 5, max 10 gives a value from 5 to 10.
         int num = UnityEngine.Random.Range(minA, maxA + 1);
 
-        // The reward is given as gems even though the method name says coin.
         CommonItemData.Data d0 = new CommonItemData.Data(ItemType.Gem, num);
         MyGame.uiManager.ShowGetItem(d0, null);
 
         MyGame.currency.AddCurrency(CurrencyID.Gem, num);
     }
 
-    void ReawrdGem()
+    void RewardGem()
     {
         int num = 20;
         CommonItemData.Data d0 = new CommonItemData.Data(ItemType.Gem, num);

@@ -91,7 +91,7 @@ public class PanelMission : IScreen
     /// Adds cells without clearing; callers must call RemoveItems first, as OnSelectTab does, or
     /// rows pile up.
     /// </summary>
-    void Createtems(ActivityID id, DataActivityMission[] missions)
+    void CreateItems(ActivityID id, DataActivityMission[] missions)
     {
         if (items == null)
         {
@@ -174,10 +174,10 @@ public class PanelMission : IScreen
         // The old rows are removed before the request, so the list stays empty until the answer
         // arrives.
         RemoveItems();
-        GetMissioin(id);
+        GetMission(id);
     }
 
-    void GetMissioin(ActivityID id)
+    void GetMission(ActivityID id)
     {
         MyGame.activity.GetMissions(id, delegate(DataActivityMission[] missions)
         {
@@ -190,7 +190,7 @@ public class PanelMission : IScreen
         // A reply for a tab that is no longer selected is dropped, so only the current tab's rows
         // are listed.
         if (id == currentID)
-            Createtems(currentID, missions);
+            CreateItems(currentID, missions);
     }
 
     #endregion

@@ -143,9 +143,9 @@ public class PanelRanking : IScreen
     void CreatePlayerItem(string item ,DataRank rank, GameObject root)
     {
         ItemRanking.Data d = new ItemRanking.Data(rank.rank, rank.nickname, rank.point);
-        ItemRanking e = MyGame.uiManager.loadItem<ItemRanking>(root.transform, item, d);
+        ItemRanking itemRanking = MyGame.uiManager.loadItem<ItemRanking>(root.transform, item, d);
         // Every row created, own row included, is tracked here so the next rebuild destroys it.
-        itemRankingPlayers.Add(e);
+        itemRankingPlayers.Add(itemRanking);
     }
 
     void GetWorldRankList()

@@ -89,12 +89,12 @@ public class Panel_FriendAdd: MonoBehaviour {
     public void OnClick_AddAll()
     {
         if (d_friend == null) return;
-        string[] uids = new string[d_friend.Length];
-        for (int i = 0; i < uids.Length; i++)
+        string[] codes = new string[d_friend.Length];
+        for (int i = 0; i < codes.Length; i++)
         {
-            uids[i] = d_friend[i].code;
+            codes[i] = d_friend[i].code;
         }
-        Messager.Instance.FriendRecommendApplyBatch(uids, OnAddAllFriendsSuccess);
+        Messager.Instance.FriendRecommendApplyBatch(codes, OnAddAllFriendsSuccess);
     }
     void OnAddAllFriendsSuccess(string s)
     {

@@ -7,7 +7,7 @@ public class Panel_Mail : MonoBehaviour {
     public ScrollRect scrollRect_panel;
     public Transform tf_AddItem;
     public GameObject pfb_Item;
-    Pfb_Mail_Item[] go_enemyItem;
+    Pfb_Mail_Item[] go_mailItem;
     DataMail[] d_mail;
     const int SHOP_ITEM_Y = 5;
     const int SHOP_ITEM_HIGHT = 100;
@@ -25,7 +25,7 @@ public class Panel_Mail : MonoBehaviour {
     public void Init()
     {
         ToolFunc.ClearTransform(tf_AddItem);
-        go_enemyItem = null;
+        go_mailItem = null;
         Messager.Instance.MailList(OnGetMailListSuccess);
     }
 
@@ -80,19 +80,19 @@ public class Panel_Mail : MonoBehaviour {
     void InitMailData(DataMail[] _data)
     {
         int iLength = _data.Length;
-        if (go_enemyItem == null)
+        if (go_mailItem == null)
         {
-            go_enemyItem = new Pfb_Mail_Item[iLength];
+            go_mailItem = new Pfb_Mail_Item[iLength];
             RectTransform rt_add = tf_AddItem.transform.GetComponent<RectTransform>();
             float wx = rt_add.sizeDelta.x;
             rt_add.sizeDelta = new Vector2(wx, SHOP_ITEM_Y + (SHOP_ITEM_HIGHT + SHOP_ITEM_Y) * _data.Length);
             for (int i = 0; i < iLength; i++)
             {
                 GameObject go = Instantiate(pfb_Item);
-                go_enemyItem[i] = go.GetComponent<Pfb_Mail_Item>();
+                go_mailItem[i] = go.GetComponent<Pfb_Mail_Item>();
                 ToolFunc.AddChild(go.transform, tf_AddItem);
                 go.name = "Pfb_MailItem" + i;
-                go_enemyItem[i].Init(_data[i]);
+                go_mailItem[i].Init(_data[i]);
                 ToolFunc.setScrollRectItem(go, scrollRect_panel, i, MailItemClick);
             }
         }

@@ -36,26 +36,26 @@ public class Panel_Pop_Warning : MonoBehaviour
     {
         text_warning.text = _warning;
 
-        string[] _tmp = _warning.Split('\n');
-        Debug.Log("_tmp : " + _tmp.Length);
-        int _maxLen = 1;
-        int _hight = _warning.Length;
-        if (_tmp.Length > 0)
+        string[] _lines = _warning.Split('\n');
+        Debug.Log("_lines : " + _lines.Length);
+        int _lineCount = 1;
+        int _maxLineLength = _warning.Length;
+        if (_lines.Length > 0)
         {
-            _maxLen = _tmp.Length;
-            _hight = 0;
-            for (int i = 0; i < _tmp.Length; i++)
+            _lineCount = _lines.Length;
+            _maxLineLength = 0;
+            for (int i = 0; i < _lines.Length; i++)
             {
-                if (_tmp[i].Length >= _hight)
+                if (_lines[i].Length >= _maxLineLength)
                 {
-                    _hight = _tmp[i].Length;
+                    _maxLineLength = _lines[i].Length;
                 }
             }
         }
 
         RectTransform _rect = img_warningBg.gameObject.GetComponent<RectTransform>();
-        float _sizeY = 60 + 30 * _maxLen;
-        float _sizeX = 60 + _hight * 30;
+        float _sizeY = 60 + 30 * _lineCount;
+        float _sizeX = 60 + _maxLineLength * 30;
         _rect.sizeDelta = new Vector2(_sizeX, _sizeY);
 
         switch (type)

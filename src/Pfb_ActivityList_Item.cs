@@ -11,7 +11,7 @@ public class Pfb_ActivityList_Item : MonoBehaviour
     public Text text_activityEndTime;
     public Text text_activityAward;
 
-    private DataActivity dataActivityList;
+    private DataActivity dataActivity;
 
     // Use this for initialization
     void Start()
@@ -27,29 +27,29 @@ public class Pfb_ActivityList_Item : MonoBehaviour
 
     public void Init(DataActivity _data)
     {
-        dataActivityList = _data;
-        text_activityName.text = dataActivityList.name;
-        text_activityInfo.text = dataActivityList.info;
-        text_activityOpenTime.text = NetEngine.DateTimeUtils.GetOneTimeString(dataActivityList.openTime);
-        text_activityEndTime.text = NetEngine.DateTimeUtils.GetOneTimeString(dataActivityList.closeTime);
-        text_activityAward.text = string.Empty + dataActivityList.awardCount + "/" +dataActivityList.awardMax;
+        dataActivity = _data;
+        text_activityName.text = dataActivity.name;
+        text_activityInfo.text = dataActivity.info;
+        text_activityOpenTime.text = NetEngine.DateTimeUtils.GetOneTimeString(dataActivity.openTime);
+        text_activityEndTime.text = NetEngine.DateTimeUtils.GetOneTimeString(dataActivity.closeTime);
+        text_activityAward.text = string.Empty + dataActivity.awardCount + "/" +dataActivity.awardMax;
     }
 
     public void OnClick_Activity()
     {
-        switch (dataActivityList.type)
+        switch (dataActivity.type)
         {
             case NetEngineManager.ACT_TYPE_PUZZLE:
-                Main.instance.ShowPanelActivityPuzzle(dataActivityList.activityId);
+                Main.instance.ShowPanelActivityPuzzle(dataActivity.activityId);
                 break;
             case NetEngineManager.ACT_TYPE_LADDER:
                 Main.instance.panel_menu.OnClick_Match();
                 break;
             case NetEngineManager.ACT_TYPE_TARGETCOMPLETE:
-                Main.instance.ShowActivityMission(dataActivityList.activityId);
+                Main.instance.ShowActivityMission(dataActivity.activityId);
                 break;
             case NetEngineManager.ACT_TYPE_TOP:
-                Main.instance.ShowActivityRank(dataActivityList.activityId);
+                Main.instance.ShowActivityRank(dataActivity.activityId);
                 break;
         }
     }
