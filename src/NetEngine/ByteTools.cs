@@ -35,7 +35,7 @@ namespace NetEngine
 			int r = 0;
 
 			for (int i = 0; i < 4; i++) {
-				r += ((int) (b[i] & 0xff) << 8 * i);
+				r += ((b[i] & 0xff) << 8 * i);
 			}
 			return r;
 		}

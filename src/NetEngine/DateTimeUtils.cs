@@ -71,8 +71,7 @@ namespace NetEngine
             // Appending "0000" multiplies by 10000, turning milliseconds back into ticks.
             long lTime = long.Parse(d + "0000");
             TimeSpan toNow = new TimeSpan(lTime);
-            DateTime dtResult = dt_1970.Add(toNow);
-            return dtResult;
+            return dt_1970.Add(toNow);
         }
 
         // 根据Unity Update（）开始时之前的时间，计算this时间与 beforeDateTime时间差了多少秒
@@ -87,8 +86,7 @@ namespace NetEngine
         {
             long i_endTime = long.Parse(s_endTime);
             TimeSpan span = ConvertLong_To_DateTime(i_endTime) - appTime;
-            long distanceSecond = (int)span.TotalSeconds;
-            return distanceSecond;
+            return (int)span.TotalSeconds;
         }
 
         //功能函数-剩余时间(秒) To  天小时
@@ -96,8 +94,7 @@ namespace NetEngine
         {
             long distanceSecond = DistanceEndTime(s_endTime);
             // Days plus leftover hours: 90000 s gives 1天1小时.
-            string value = "" + distanceSecond / 86400 + "天" + distanceSecond % 86400 / 3600 + "小时";
-            return value;
+            return "" + distanceSecond / 86400 + "天" + distanceSecond % 86400 / 3600 + "小时";
         }
     }
 }
