@@ -55,7 +55,7 @@ public class DownManager : MonoBehaviour {
 
         //创建下载路径对象
         string folderPath = Application.persistentDataPath + _folder;
-        string filePath = Application.persistentDataPath + _folder + "/" + _fileName;
+        string filePath = folderPath + "/" + _fileName;
 
         if (!File.Exists(filePath))
         {
